@@ -1,0 +1,7 @@
+namespace DaldaRex.CommonHelper
+{
+	public interface IAndroidBackPress
+	{
+		void CloseApp();
+    }
+}

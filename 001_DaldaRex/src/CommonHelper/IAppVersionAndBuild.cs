@@ -1,0 +1,8 @@
+namespace DaldaRex.CommonHelper
+{
+    public interface IAppVersionAndBuild
+    {
+        string GetVersionNumber();
+        string GetBuildNumber();
+    }
+}

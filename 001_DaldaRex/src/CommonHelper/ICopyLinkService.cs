@@ -1,0 +1,7 @@
+namespace DaldaRex.CommonHelper
+{
+    public interface ICopyLinkService
+    {
+        void CopyToLink(string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace DaldaRex.CommonHelper
+{
+    public interface IGetDeviceInformation
+    {
+        void GetDeviceInformation();
+    }
+}

@@ -1,0 +1,9 @@
+using SQLite;
+
+namespace DaldaRex.CommonHelper
+{
+    public interface ISQLite
+    {
+        SQLiteConnection GetConnection();
+    }
+}

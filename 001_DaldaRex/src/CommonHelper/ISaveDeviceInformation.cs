@@ -1,0 +1,7 @@
+namespace DaldaRex.CommonHelper
+{
+    public interface ISaveDeviceInformation
+    {
+        void SaveDeviceInformation(string deviceType,string FCMToken);
+    }
+}
