@@ -41,6 +41,11 @@ namespace DaldaRex
             }
 
         }
+        public static void HomeNavigation()
+        {
+            Current.MainPage = new MenuMaster();
+        }
+
         public async System.Threading.Tasks.Task GetDeviceVersion()
         {
             try

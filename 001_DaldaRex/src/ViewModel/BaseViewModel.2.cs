@@ -13,7 +13,7 @@ namespace DaldaRex.ViewModel
     /// Shared base for the screen view-models. It holds the three share-channel switches and
     /// requests the share link.
     /// </summary>
-    public class BaseViewModel : ObservableObject
+    public partial class BaseViewModel : ObservableObject
     {
         private readonly ServiceApi serviceApi;
         private string facebookSwitch;
@@ -22,16 +22,6 @@ namespace DaldaRex.ViewModel
         private Command cmdToggle;
         private bool isProcessStart;
 
-        /// <summary>
-        /// Starts with Slyde on and the other two off, so exactly one channel is selected at first.
-        /// </summary>
-        public BaseViewModel()
-        {
-            serviceApi = ServiceApi.Instance;
-            FacebookSwitch = Resource.SwitchOffText;
-            TwitterSwitch = Resource.SwitchOffText;
-            SlydeSwitch = Resource.SwitchOnText;
-        }
 
         #region ImageToggle
         public string FacebookSwitch

@@ -1,9 +1,7 @@
+using DaldaRex.ApiClasses.Concreate;
 using DaldaRex.CommonHelper;
-using DaldaRex.Model;
-using DaldaRex.Model.Common;
 using DaldaRex.Resources;
 using DaldaRex.Services;
-using DaldaRex.SocketConnetion;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
@@ -13,7 +11,7 @@ namespace DaldaRex.ViewModel
     /// Shared base for view models, holding the command slots that pages bind to. Only HomeCommand
     /// is assigned here, so each other command stays null until a derived view model sets it.
     /// </summary>
-    public class BaseViewModel : BaseNotifyProperty
+    public partial class BaseViewModel
     {
         public ICommand OpenMenu { set; get; }
         public ICommand HomeCommand { get; set; }
@@ -43,6 +41,10 @@ namespace DaldaRex.ViewModel
         public ICommand AddDescriptionCommand { get; set; }
         public BaseViewModel()
         {
+            serviceApi = ServiceApi.Instance;
+            FacebookSwitch = Resource.SwitchOffText;
+            TwitterSwitch = Resource.SwitchOffText;
+            SlydeSwitch = Resource.SwitchOnText;
             // Every derived view model gets the home button's action without wiring it itself.
             HomeCommand = new Command(() =>
             {

@@ -292,7 +292,7 @@ namespace DaldaRex.ViewModel
                 // The short delay before posting lets the loading popup and ring render before the
                 // request starts; both are cleared in the finally block whether the post succeeds
                 // or throws.
-                var Result = await serviceApi.PostRequest(param, ApiURL.UserRegistration, string.Empty);
+                var Result = await serviceApi.PostRequest(param, ApiURL.UserRegistration, string.Empty, false);
                 var userRegistration = JsonConvert.DeserializeObject<Responses>(Result);
                 // Success shows the server message in green and closes this modal. Any other code
                 // shows the message in red and keeps the form open.

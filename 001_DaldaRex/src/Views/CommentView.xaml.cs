@@ -1,6 +1,5 @@
 using DaldaRex.CommonHelper;
 using DaldaRex.Controls;
-using DaldaRex.Model;
 using DaldaRex.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -14,6 +13,12 @@ namespace DaldaRex.Views
         {
             InitializeComponent();
             BindingContext = new CommentsViewModel();
+        }
+
+        private void BtnCancle_Clicked(object sender, System.EventArgs e)
+        {
+            AddCommentPopup.IsVisible = false;
+            popupView.IsVisible = false;
         }
     }
 }

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class FavsUpdateView : ContentPage
     {
         public FavsUpdateView(Xamarin.Forms.ImageSource source, string caption, string commentID, int isComment)

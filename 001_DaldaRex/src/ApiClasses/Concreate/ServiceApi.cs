@@ -48,7 +48,7 @@ namespace DaldaRex.ApiClasses.Concreate
             }
             catch (Exception ex)
             {
-                ex.GlobalError();
+                Utility.GlobalError(ex);
                 return null;
             }
         }
@@ -67,7 +67,7 @@ namespace DaldaRex.ApiClasses.Concreate
             }
             catch (Exception ex)
             {
-                ex.GlobalError();
+                Utility.GlobalError(ex);
                 return null;
             }
         }
@@ -94,7 +94,7 @@ namespace DaldaRex.ApiClasses.Concreate
             }
             catch (Exception ex)
             {
-                ex.GlobalError();
+                Utility.GlobalError(ex);
                 return null;
             }
         }
@@ -122,7 +122,7 @@ namespace DaldaRex.ApiClasses.Concreate
             }
             catch (Exception ex)
             {
-                ex.GlobalError();
+                Utility.GlobalError(ex);
                 return null;
             }
         }

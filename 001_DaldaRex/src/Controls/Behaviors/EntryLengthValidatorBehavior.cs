@@ -57,7 +57,7 @@ namespace DaldaRex.Controls.Behaviors
             }
             catch (Exception ex)
             {
-                ex.GlobalError();
+                Utility.GlobalError(ex);
             }
             return value;
         }

@@ -1,0 +1,8 @@
+using Xamarin.Forms;
+
+namespace DaldaRex.Controls
+{
+    public class CustomEditor : Editor
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using Xamarin.Forms;
+
+namespace DaldaRex.Models
+{
+	public partial class ChatHistoryModel
+	{
+		private Color chatTextColor;
+	}
+}

@@ -1,0 +1,12 @@
+using DaldaRex.Models;
+using DaldaRex.ApiClasses.Response;
+using Xamarin.Forms;
+
+namespace DaldaRex.ViewModel
+{
+    // PLACEHOLDER: filled in by its issue.
+    public partial class FavsAllCategoryViewModel : BaseMyFavsViewModel
+    {
+
+    }
+}

@@ -1,0 +1,13 @@
+using DaldaRex.Models;
+using DaldaRex.ApiClasses.Response;
+using Xamarin.Forms;
+
+namespace DaldaRex.Views
+{
+    // PLACEHOLDER: filled in by its issue.
+    public partial class CategoriesView : ContentPage
+    {
+        public static CategoriesListModel categories;
+        public CategoriesView(CategoriesListModel category) { categories = category; }
+    }
+}

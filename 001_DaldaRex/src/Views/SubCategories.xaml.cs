@@ -1,0 +1,12 @@
+using DaldaRex.Models;
+using DaldaRex.ApiClasses.Response;
+using Xamarin.Forms;
+
+namespace DaldaRex.Views
+{
+    // PLACEHOLDER: filled in by its issue.
+    public partial class SubCategories : ContentPage
+    {
+        public SubCategories(SubCategoryList subCategory) { }
+    }
+}

@@ -1,0 +1,13 @@
+using DaldaRex.Models;
+using DaldaRex.ApiClasses.Response;
+using Xamarin.Forms;
+
+namespace DaldaRex.Views
+{
+    // PLACEHOLDER: filled in by its issue.
+    public partial class TestCompletionView : ContentPage
+    {
+        public static int DefId;
+        public TestCompletionView(int defId) { DefId = defId; }
+    }
+}
