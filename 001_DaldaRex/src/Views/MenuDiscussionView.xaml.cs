@@ -1,0 +1,10 @@
+using Xamarin.Forms;
+
+namespace DaldaRex.Views
+{
+    // PLACEHOLDER: filled in by its issue.
+    public partial class MenuDiscussionView : ContentPage
+    {
+        public MenuDiscussionView() { }
+    }
+}
