@@ -1,239 +1,148 @@
+using DaldaRex.ApiClasses.Concreate;
+using DaldaRex.ApiClasses.Request;
+using DaldaRex.ApiClasses.Response;
 using DaldaRex.CommonHelper;
-using DaldaRex.Controls.Behaviors;
-using DaldaRex.Model;
-using DaldaRex.Model.Common;
-using DaldaRex.Services;
-using DaldaRex.SocketConnetion;
+using DaldaRex.Models;
+using DaldaRex.Repository;
+using DaldaRex.Resources;
+using DaldaRex.Views;
+using Newtonsoft.Json;
 using System;
-using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows.Input;
+using System.Threading.Tasks;
 using Xamarin.Forms;
 
 namespace DaldaRex.ViewModel
 {
     /// <summary>
-    /// Backs SelectUserView. It keeps the selectable users and their favourite subset, both read
-    /// from the local user store with the SAdmin and Admin roles filtered out.
+    /// Backs SelectUserView. It keeps the users found by the search and the signed-in user's
+    /// favourite users, both read from the server.
     /// </summary>
-    public class SelectUserViewModel : BaseViewModel
+    public class SelectUserViewModel : BaseMessagesViewModel
     {
+        SignInUser signInfo = new SignInRepository().GetSignInDetail();
+        bool isHeader;
+        string token = string.Empty;
         #region Constructor
         public SelectUserViewModel()
         {
+            HeaderLogo = Constants.HEADERLOGO;
+            if (!string.IsNullOrEmpty(signInfo.Token))
+            {
+                token = signInfo.Token;
+                isHeader = true;
+            }
             // The loader is shown before going back and is not hidden here.
             BackCommand = new Command(async () =>
             {
                 IsVisibleLoadPopup = true;
-                await App.BackNavigation();
+                await Application.Current.MainPage.Navigation.PopModalAsync();
             });
+            SearchCommand = new Command<string>(SearchedUserList);
+            FavoriteCommand = new Command<SearchUserModel>(user => MarkFavoriteUser(user.MobUserId, FavNonFavUsers(user.MobUserId)));
+            UserTapCommand = new Command<SearchUserModel>(user => NavigationView(user.MobUserId));
             // FetchRollListUser is async void, so the constructor returns before the lists are
             // filled.
             FetchRollListUser();
 
         }
         #endregion
-        #region Properties
-        /// <summary>
-        /// Holds lazy LINQ queries, so every enumeration (Count(), binding) runs the filter again.
-        /// </summary>
-        public IEnumerable<RollListUser> searchUserList;
-        public IEnumerable<RollListUser> SearchUserList
-        {
-            get { return searchUserList; }
-            set
-            {
-                if (searchUserList != value)
-                {
-                    searchUserList = value;
-                    OnPropertyChanged(nameof(SearchUserList));
-                }
-            }
-        }
-        private string errorMsg;
-        public string ErrorMsg
-        {
-            get { return errorMsg; }
-            set
-            {
-                if (errorMsg != value)
-                {
-                    errorMsg = value;
-                    OnPropertyChanged(nameof(ErrorMsg));
-                }
-            }
-        }
-        /// <summary>
-        /// Bound by the second list, whose container is shown only while FavIsVisible is true.
-        /// </summary>
-        public IEnumerable<RollListUser> favsUserList;
-        public IEnumerable<RollListUser> FavsUserList
-        {
-            get { return favsUserList; }
-            set
-            {
-                if (favsUserList != value)
-                {
-                    favsUserList = value;
-                    OnPropertyChanged(nameof(FavsUserList));
-                }
-            }
-        }
-        private bool favIsVisible;
-        public bool FavIsVisible
-        {
-            get { return favIsVisible; }
-            set
-            {
-                if (favIsVisible != value)
-                {
-                    favIsVisible = value;
-                    OnPropertyChanged(nameof(FavIsVisible));
-                }
-            }
-        }
-        public ICommand NavigationViewCommand { get; set; }
-        #endregion
 
         #region Method
 
         /// <summary>
-        /// Get Roll Paginetd User List
+        /// Get the users of a search or the favourite users as rows
+        /// </summary>
+        async Task<ObservableCollection<SearchUserModel>> GetUsers(string url)
+        {
+            var users = new ObservableCollection<SearchUserModel>();
+            var result = JsonConvert.DeserializeObject<SearchUserResponse>(await ServiceApi.Instance.GetRequest(url, isHeader, token));
+            if (result.ResponseCode == Resource.SUCCESS_CODE)
+            {
+                foreach (var x in result.UsersModel)
+                {
+                    users.Add(new SearchUserModel { MobUserId = x.MobUserId, FirstName = x.FirstName, LastName = x.LastName, ProfileImg = MessagesViewModel.ProfileImage(x.ProfileImg), Favorite = x.FavEnable == 1 ? Constants.FEVORITE : Constants.NONFEVORITE, FavoriteCommand = (Command)FavoriteCommand, UserTapCommand = (Command)UserTapCommand });
+                }
+            }
+            return users;
+        }
+
+        /// <summary>
+        /// Get the user list and the favourite users
         /// </summary>
         public async void FetchRollListUser()
         {
-            IsVisibleLoadPopup = true;
-            var lstUser = await App.UserDB.GetUsersAsync();
-            // With a query stored in SelectUserBehavior, the search runs instead of the full
-            // listing. SearchCommand is assigned only on this branch.
-            if (!string.IsNullOrEmpty(SelectUserBehavior.SearchQuery))
+            try
             {
-                SearchCommand = new Command<string>(SearchedUserList);
-                SearchedUserList(SelectUserBehavior.SearchQuery);
+                IsVisibleLoadPopup = true;
+                SearchUserList = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/");
+                FavsUserList = await GetUsers(ApiURL.GetFavUsers + signInfo.Id);
+                FavIsVisible = FavsUserList.Count() != 0;
             }
-            else
+            catch (Exception ex)
             {
-                // UserID is a string compared numerically with the profile id, so each one must
-                // parse as Int32.
-                SearchUserList = lstUser.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && Convert.ToInt32(x.UserID) != EmployeeProfile.GetEmpInfo.UserID);
-                FavsUserList = lstUser.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && x.Favorite == 1 && Convert.ToInt32(x.UserID) != EmployeeProfile.GetEmpInfo.UserID);
-                // This path only ever sets FavIsVisible to true, never back to false.
-                if (FavsUserList.Count() != 0)
-                {
-                    FavIsVisible = true;
-                }
+                Utility.GlobalError(ex);
             }
-
-            // SearchedUserList is not awaited, so the loader can hide before the search has
-            // finished.
             IsVisibleLoadPopup = false;
         }
 
         /// <summary>
-        /// Flips Favorite and CheckFavorite between 0 and 1 for the user whose UserID equals
-        /// userId, then rebuilds the favourites and their visibility. This only changes memory;
-        /// MarkFavoriteUser persists it.
+        /// Flips Favorite for the rows of userId and returns the new FavEnable (1 or 0). This only
+        /// changes memory; MarkFavoriteUser persists it.
         /// </summary>
-        public void FavNonFavUsers(string userId)
+        public int FavNonFavUsers(string userId)
+        {
+            var favEnable = 0;
+            foreach (var x in SearchUserList.Concat(FavsUserList).Where(x => x.MobUserId == userId))
+            {
+                x.Favorite = x.Favorite == Constants.FEVORITE ? Constants.NONFEVORITE : Constants.FEVORITE;
+                favEnable = x.Favorite == Constants.FEVORITE ? 1 : 0;
+            }
+            return favEnable;
+        }
+
+
+        /// <summary>
+        /// Mark User as Favorite, then reload the favourite users
+        /// </summary>
+        /// <param name="userId"></param>
+        public async void MarkFavoriteUser(string userId, int CheckFavorite)
         {
             try
             {
-                // On an empty list the toggle is skipped, FavsUserList ends up empty and the
-                // section is hidden.
-                if (SearchUserList.Count() != 0)
+                var request = JsonConvert.SerializeObject(new MarkFavoriteUser { LoginUserId = signInfo.Id, FavUserId = userId, FavEnable = CheckFavorite });
+                var response = JsonConvert.DeserializeObject<Responses>(await ServiceApi.Instance.PostRequest(request, ApiURL.MarkFavUsers, token, isHeader));
+                if (response.ResponseCode == Resource.SUCCESS_CODE)
                 {
-                    SearchUserList = SearchUserList.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && Convert.ToInt32(x.UserID) != EmployeeProfile.GetEmpInfo.UserID).Select(x =>
-                    {
-                        if (x.UserID.Equals(userId))
-                        {
-                            x.CheckFavorite = (x.CheckFavorite == 0 ? 1 : 0);
-                            x.Favorite = (x.Favorite == 0 ? 1 : 0);
-                        }
-                        return x;
-                    });
-                }
-                // Built over the toggled query, so it sees the new Favorite values.
-                FavsUserList = SearchUserList.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && x.Favorite == 1 && Convert.ToInt32(x.UserID) != EmployeeProfile.GetEmpInfo.UserID).Select(x =>
-                {
-                    return x;
-                });
-                if (FavsUserList.Count() != 0)
-                {
-                    FavIsVisible = true;
+                    FavsUserList = await GetUsers(ApiURL.GetFavUsers + signInfo.Id);
+                    FavIsVisible = FavsUserList.Count() != 0;
                 }
                 else
                 {
-                    FavIsVisible = false;
+                    await Application.Current.MainPage.DisplayAlert(Resource.ALERT, response.ResponseMessage, Resource.CANCEL);
                 }
             }
             catch (Exception ex)
             {
-
+                Utility.GlobalError(ex);
             }
         }
 
 
         /// <summary>
-        /// Mark User as Favorite
-        /// </summary>
-        /// <param name="userId"></param>
-        public void MarkFavoriteUser(string userId, int CheckFavorite)
-        {
-            // A positive CheckFavorite is sent as Favs and anything else as unFavs. The server
-            // message goes out before the local row is updated.
-            try
-            {
-                SocketObject markRead = new SocketObject()
-                {
-                    UserId = Convert.ToInt32(EmployeeProfile.GetEmpInfo.UserID),
-                    OnlineUsers = userId,
-                    TableName = CheckFavorite > 0 ? TableNameEnum.Favs.ToString() : TableNameEnum.unFavs.ToString()
-                };
-                SocketMessageServices.Instance.WriteMessage(markRead);
-                // .Result blocks the caller until the lookup completes. Only the first matching
-                // row is changed.
-                var user = App.UserDB.GetUserListAsync(userId).Result;
-                if (user != null && user.Count > 0)
-                {
-                    user.FirstOrDefault().Favorite = CheckFavorite;
-                    // The save is not awaited, so this method returns before the row is written.
-                    App.UserDB.SaveUserAsync(user.FirstOrDefault());
-                }
-            }
-            catch (Exception e)
-            {
-            }
-        }
-
-
-        /// <summary>
-        /// Search Roll List User
+        /// Search User List
         /// </summary>
         /// <param name="obj"></param>
         public async void SearchedUserList(string obj)
         {
             try
             {
-                // Matches case-insensitively on part of the first or last name: "an" matches both
-                // "Anna" and "Dan".
                 if (!string.IsNullOrEmpty(obj))
                 {
-                    var lstUser = await App.UserDB.GetUsersAsync();
-                    SearchUserList = lstUser.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && Convert.ToInt32(x.UserID) != EmployeeProfile.GetEmpInfo.UserID)
-                        .Where(x => (x.FirstName.ToLower().Contains(obj.ToLower()))
-                        || x.LastName.ToLower().Contains(obj.ToLower()));
-                    if (SearchUserList.Count() == 0)
-                    {
-                        ErrorMsg = "No Result Found";
-                    }
-                    else
-                    {
-                        ErrorMsg = string.Empty;
-                    }
-                    // Favourites are narrowed by the same query, so both lists stay consistent.
-                    FavsUserList = lstUser.Where(x => x.Roll != "SAdmin" && x.Roll != "Admin" && x.Favorite == 1)
-                        .Where(x => (x.FirstName.ToLower().Contains(obj.ToLower()))
-                        || x.LastName.ToLower().Contains(obj.ToLower()));
+                    SearchUserList = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/" + Uri.EscapeDataString(obj));
+                    ErrorMsg = Resource.NO_USER;
+                    IsVisible = SearchUserList.Count() == 0;
                 }
                 else
                 {
@@ -241,47 +150,34 @@ namespace DaldaRex.ViewModel
                     // loaded.
                     if (SearchUserList != null)
                     {
-                        ErrorMsg = string.Empty;
+                        IsVisible = false;
                         FetchRollListUser();
                     }
                 }
             }
             catch (Exception ex)
             {
-
+                Utility.GlobalError(ex);
             }
         }
 
         /// <summary>
-        /// Navigation Send Message Page
+        /// Navigation Chat Page
         /// </summary>
         /// <param name="obj"></param>
-        public void NavigationView(string obj)
+        public async void NavigationView(string obj)
         {
             try
             {
                 if (!string.IsNullOrEmpty(obj))
                 {
-                    try
-                    {
-                        // Blocks until the lookup completes. If no user matches, the failure is
-                        // caught and traced, and no chat opens.
-                        var result = UserDB.Instance.GetUserListAsync(obj).Result;
-                        if (result != null)
-                        {
-                            var u = result.Where(x => x.UserID.Equals(obj)).FirstOrDefault();
-                            App.GotoSendMessage(u.UserID, u.LastName, u.FirstName, u.Roll, u.ProfileImg, string.Empty, false, true);
-                        }
-                    }
-                    catch (Exception e)
-                    {
-                        CommonMethods.TraceService(e.ToString());
-                    }
+                    var u = SearchUserList.Concat(FavsUserList).First(x => x.MobUserId == obj);
+                    await Application.Current.MainPage.Navigation.PushModalAsync(new ChatView(u));
                 }
             }
             catch (Exception ex)
             {
-
+                Utility.GlobalError(ex);
             }
         }
 

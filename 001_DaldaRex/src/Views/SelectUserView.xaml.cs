@@ -19,8 +19,7 @@ namespace DaldaRex.Views
         {
             var args = (TappedEventArgs)e;
             // The in-memory list is toggled first, then the change is sent and stored.
-            sVM.FavNonFavUsers(args.Parameter.ToString());
-            sVM.MarkFavoriteUser(args.Parameter.ToString(), Convert.ToInt32(DaldaRex.Resources.Resource.FAVENABLE));
+            sVM.MarkFavoriteUser(args.Parameter.ToString(), sVM.FavNonFavUsers(args.Parameter.ToString()));
         }
 
         private void LvSearchUser_ItemTapped(object sender, ItemTappedEventArgs e)

@@ -1,12 +1,19 @@
-using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views.Partials
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ChatInputBarView : ContentView
     {
-        public void UnFocusEntry() { }
+        public ChatInputBarView()
+        {
+            InitializeComponent();
+        }
+
+        public void UnFocusEntry()
+        {
+            chatTextInput.Unfocus();
+        }
     }
 }
