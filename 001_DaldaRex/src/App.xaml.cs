@@ -132,6 +132,7 @@ namespace DaldaRex
 
                                Resource.IOSAPPCENTERID,
                                 typeof(Microsoft.AppCenter.Analytics.Analytics), typeof(Microsoft.AppCenter.Crashes.Crashes));
+            GetDeviceVersion();
         }
 
         protected override void OnSleep()
