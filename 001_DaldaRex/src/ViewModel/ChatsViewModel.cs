@@ -152,7 +152,8 @@ namespace DaldaRex.ViewModel
                 receiveMyMessage = SignalRService.hubConnection.On<MessageSignalRModel>(Resource.ReceiveMyMessageText, message =>
                 {
                     var chat = message.ChatRequestModel;
-                    if (chat.RequestId == chatUser.MobUserId && chat.ResponseId == SignId)
+                    // Only while this chat is open (ChatView clears UserResponseId when it goes).
+                    if (chat.RequestId == Utility.UserResponseId && chat.RequestId == chatUser.MobUserId && chat.ResponseId == SignId)
                     {
                         Device.BeginInvokeOnMainThread(async () =>
                         {

@@ -78,7 +78,7 @@ namespace DaldaRex.ViewModel
                 IsVisibleLoadPopup = true;
                 SearchUserList = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/");
                 FavsUserList = await GetUsers(ApiURL.GetFavUsers + signInfo.Id);
-                FavIsVisible = FavsUserList.Count() != 0;
+                FavIsVisible = FavsUserList.Count != 0;
             }
             catch (Exception ex)
             {
@@ -116,7 +116,7 @@ namespace DaldaRex.ViewModel
                 if (response.ResponseCode == Resource.SUCCESS_CODE)
                 {
                     FavsUserList = await GetUsers(ApiURL.GetFavUsers + signInfo.Id);
-                    FavIsVisible = FavsUserList.Count() != 0;
+                    FavIsVisible = FavsUserList.Count != 0;
                 }
                 else
                 {
@@ -142,7 +142,7 @@ namespace DaldaRex.ViewModel
                 {
                     SearchUserList = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/" + Uri.EscapeDataString(obj));
                     ErrorMsg = Resource.NO_USER;
-                    IsVisible = SearchUserList.Count() == 0;
+                    IsVisible = SearchUserList.Count == 0;
                 }
                 else
                 {
