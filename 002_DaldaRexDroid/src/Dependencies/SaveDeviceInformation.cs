@@ -1,0 +1,19 @@
+// Android side of ISaveDeviceInformation: raises UpdateDeviceInformationEvent, on which MainActivity keeps the values in the preferences.
+using DaldaRex.CommonHelper;
+using DaldaRex.Droid.Dependencies;
+
+[assembly: Xamarin.Forms.Dependency(typeof(SaveDeviceInformation))]
+namespace DaldaRex.Droid.Dependencies
+{
+    public class SaveDeviceInformation : ISaveDeviceInformation
+    {
+        public delegate void UpdateDeviceInformationDelegate(string deviceType, string fCMToken);
+
+        public static event UpdateDeviceInformationDelegate UpdateDeviceInformationEvent;
+
+        void ISaveDeviceInformation.SaveDeviceInformation(string deviceType, string FCMToken)
+        {
+            UpdateDeviceInformationEvent?.Invoke(deviceType, FCMToken);
+        }
+    }
+}
