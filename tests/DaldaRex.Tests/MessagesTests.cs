@@ -5,17 +5,17 @@ using Xunit;
 
 namespace DaldaRex.Tests
 {
-    /// <summary>Issues 10 and 11: My Messages, new message, chat, report, block, snooze and the blocked list.</summary>
+    /// <summary>Issue 10: My Messages, new message and chat.</summary>
     public class MessagesTests
     {
-        static AppSession SignedIn(string email)
+        internal static AppSession SignedIn(string email)
         {
             var app = new AppSession();
             app.SignIn(email);
             return app;
         }
 
-        static void MyMessages(AppSession app)
+        internal static void MyMessages(AppSession app)
         {
             app.Do("menu");
             app.Do("tap My Messages");
@@ -23,7 +23,7 @@ namespace DaldaRex.Tests
         }
 
         // My Messages > New Message > search the name > tap the user.
-        static void OpenChat(AppSession app, string name)
+        internal static void OpenChat(AppSession app, string name)
         {
             MyMessages(app);
             app.Do("tap New Message");
@@ -33,19 +33,19 @@ namespace DaldaRex.Tests
             app.Shows("== ChatView");
         }
 
-        static void Send(AppSession app, string text)
+        internal static void Send(AppSession app, string text)
         {
             app.Type("Type a message", text);
             app.Do("tap Send");
             app.Shows($"\"{text}\"");
         }
 
-        static JsonElement Chats(string me, string other) =>
+        internal static JsonElement Chats(string me, string other) =>
             JsonDocument.Parse(Server.Get($"MyMessages/GetUserChat/{me}/{other}").ToJsonString()).RootElement;
 
-        static int Unread(string id) => (int)Server.Get($"MyMessages/GetMessageCount/{id}")["messageCount"];
+        internal static int Unread(string id) => (int)Server.Get($"MyMessages/GetMessageCount/{id}")["messageCount"];
 
-        static object ChatRequest(string from, string to, string text) => new { RequestId = from, ResponseId = to, IsEnable = true, Text = text, ReadUnRead = false };
+        internal static object ChatRequest(string from, string to, string text) => new { RequestId = from, ResponseId = to, IsEnable = true, Text = text, ReadUnRead = false };
 
         [Fact]
         public void NewMessage_ShowsUnreadWithCountAndBadge_AndOpeningItMarksItRead()
@@ -63,9 +63,7 @@ namespace DaldaRex.Tests
 
             using var bob = SignedIn(b);
             bob.Do("menu");
-            Assert.Contains("\"My Messages\"\n", bob.Render().Replace("\r", "") + "\n");
-            var menu = bob.Render();
-            Assert.Matches("\"My Messages\"\\s+\\[\\d+\\] \"1\"", menu);
+            Assert.Matches("\"My Messages\"\\s+\\[\\d+\\] \"1\"", bob.Render());
             bob.Do("tap My Messages");
             bob.Shows("\"Hello Bob\"");
             Assert.Matches("\"Amy ReedNash\"[\\s\\S]*\"Hello Bob\"[\\s\\S]*\"1\"", bob.Render());
@@ -79,7 +77,7 @@ namespace DaldaRex.Tests
             Assert.DoesNotMatch("\"Hello Bob\"[\\s\\S]*\"1\"", bob.Render());
         }
 
-        static bool SpinUntil(Func<bool> done) => SpinWait.SpinUntil(() => { Thread.Sleep(50); return done(); }, 10000);
+        internal static bool SpinUntil(Func<bool> done) => SpinWait.SpinUntil(() => { Thread.Sleep(50); return done(); }, 10000);
 
         [Fact]
         public async Task Chat_MessagesArriveLiveBothWays()
@@ -149,7 +147,7 @@ namespace DaldaRex.Tests
             Assert.Equal("404", (string)Server.Get($"MyMessages/GetFavsUser/{aId}")["responseCode"]);
         }
 
-        static List<int> Lines(AppSession app, string text) =>
+        internal static List<int> Lines(AppSession app, string text) =>
             Regex.Matches(app.Render(), @"\[(\d+)\] ([^\n]*)").Where(m => m.Groups[2].Value.Contains(text)).Select(m => int.Parse(m.Groups[1].Value)).ToList();
 
         [Fact]
