@@ -121,7 +121,7 @@ namespace DaldaRex.Tests
             MyMessages(app);
             app.Shows("\"Hi Amy\"");
             app.Do($"tap {app.Line("nonfevorite.png") - 1}");
-            app.Shows("fevorite.png");
+            app.Shows("image fevorite.png");
             Assert.Equal(1, (int)Server.Get($"MyMessages/GetChatHistory/{aId}")["chatHistories"][0]["favEnable"]);
 
             app.Do("tap New Message");
