@@ -42,8 +42,9 @@ public static class ApiServerApp
         var builder = WebApplication.CreateBuilder(args);
         builder.Logging.SetMinimumLevel(LogLevel.Warning).AddFilter("Microsoft.Hosting.Lifetime", LogLevel.Information);
         builder.Services.AddSignalR();
-        var app = builder.Build();
         var s = Store.Load(Path.Combine(Path.GetDirectoryName(typeof(ApiServerApp).Assembly.Location), "seed.json"));
+        builder.Services.AddSingleton(s);
+        var app = builder.Build();
 
         app.Use(async (c, next) =>
         {

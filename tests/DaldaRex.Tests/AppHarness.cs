@@ -17,6 +17,7 @@ namespace DaldaRex.Tests
         static readonly StringBuilder log = new StringBuilder();
         public static readonly string Url;
         public static readonly HttpClient Http;
+        public static readonly Store Store;
 
         static Server()
         {
@@ -29,6 +30,7 @@ namespace DaldaRex.Tests
             Console.SetOut(new Tee(Console.Out, log));
             var app = ApiServerApp.Create(new[] { "--urls", Url });
             app.StartAsync().Wait();
+            Store = (Store)app.Services.GetService(typeof(Store));
             Http = new HttpClient { BaseAddress = new Uri(Url + "/api/") };
         }
 

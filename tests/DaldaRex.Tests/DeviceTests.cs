@@ -1,0 +1,87 @@
+using Android.Content;
+using DaldaRex.Droid;
+using Firebase.Iid;
+using Xunit;
+
+namespace DaldaRex.Tests
+{
+    public class DeviceTests
+    {
+        static void Push(AppSession app, params (string Key, string Value)[] data)
+        {
+            var intent = new Intent("com.google.firebase.MESSAGING_EVENT");
+            foreach (var (key, value) in data)
+                intent.PutExtra(key, value);
+            app.Phone.RunService(() => new MyFirebaseMessagingService().HandleIntent(intent));
+        }
+
+        [Fact]
+        public void Help_ContactLineOpensAMailToTheEnquiryAddress()
+        {
+            using var app = new AppSession();
+            app.SignIn(Server.NewUser());
+            app.Do("menu");
+            app.Do("tap Help");
+            app.Shows("MenuMaster > HelpView");
+            app.Do("tap support@example.com");
+            app.Shows("opened: mailto:support@example.com");
+        }
+
+        [Fact]
+        public void NewVersion_OnTheServerShowsTheUpdatePage_WhoseUpdateOpensTheStore()
+        {
+            var android = Server.Store.Seed.Versions.Find(v => v.Platform == "Android");
+            var number = android.VersionNumber;
+            android.VersionNumber = "2.0";
+            try
+            {
+                using var app = new AppSession();
+                app.Shows("== DeviceVersionView");
+                app.Do("tap Update");
+                app.Shows("opened: " + android.AppUrl);
+            }
+            finally
+            {
+                android.VersionNumber = number;
+            }
+        }
+
+        [Fact]
+        public void ChatPush_PostsANotificationAndRefreshesTheMessageBadge()
+        {
+            var me = Server.NewUser("Mia", "Push");
+            var other = Server.IdOf(Server.NewUser("Ola", "Sender"));
+            using var app = new AppSession();
+            app.SignIn(me);
+            Server.Post("MyMessages/GroupChat", new { RequestId = other, ResponseId = Server.IdOf(me), Text = "hello there", IsEnable = true });
+            Push(app, ("NotificationType", "1"), ("Body", "hello there"), ("UserId", other), ("title", "Ola Sender"));
+            app.Shows("(1) Ola Sender: hello there");
+            app.Do("menu");
+            Assert.Matches(@"My Messages[\s\S]*?""1""", app.Render());
+        }
+
+        [Theory]
+        [InlineData("1", "MyMessagesView")]
+        [InlineData("2", "DiscussionRequestView")]
+        public void NotificationTap_OpensTheScreenOfItsType(string type, string page)
+        {
+            using var app = new AppSession();
+            app.SignIn(Server.NewUser());
+            app.Launch(("UserId", "5"), ("NotificationType", type));
+            app.Shows("MenuMaster > " + page);
+        }
+
+        [Fact]
+        public void TokenRefresh_IsKeptOnTheDeviceAndSentAtTheNextSignIn()
+        {
+            var email = Server.NewUser();
+            using var app = new AppSession();
+            FirebaseInstanceId.Instance.Token = "token-" + email;
+            app.Phone.RunService(() => new MyFirebaseIIDService().OnTokenRefresh());
+            Assert.Contains("token-" + email, File.ReadAllText(Path.Combine(app.Dir, "shared_prefs.json")));
+
+            app.SignIn(email);
+            Assert.Equal("token-" + email, Server.Store.PushTokens[Server.IdOf(email)]);
+        }
+    }
+}
