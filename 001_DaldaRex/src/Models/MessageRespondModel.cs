@@ -7,6 +7,7 @@ namespace DaldaRex.Models
     /// </summary>
     public class MessageRespondModel
     {
+		public long Id { get; set; }
 		/// <summary>
 		/// Gets or sets the message identifier.
 		/// </summary>

@@ -1,10 +1,37 @@
+using DaldaRex.CommonHelper;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DiscussionRequestView : ContentPage
     {
-        public DiscussionRequestView() { }
+        public DiscussionRequestView()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            Utility.IsInviteScreenAppeare = true;
+            drVM.SubscribeHub();
+            drVM.GetInvitations();
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            Utility.IsInviteScreenAppeare = false;
+            drVM.UnsubscribeHub();
+        }
+
+        private void ListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if (e.SelectedItem == null)
+                return;
+            ((ListView)sender).SelectedItem = null;
+        }
     }
 }

@@ -1,10 +1,27 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MenuDiscussionView : ContentPage
     {
-        public MenuDiscussionView() { }
+        public MenuDiscussionView()
+        {
+            InitializeComponent();
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            mdVM.GetMenuDiscussions();
+        }
+
+        private void ListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if (e.SelectedItem == null)
+                return;
+            ((ListView)sender).SelectedItem = null;
+        }
     }
 }

@@ -1,12 +1,14 @@
-using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views.Cells
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class DiscussionViewCell : ViewCell
     {
-
+        public DiscussionViewCell()
+        {
+            InitializeComponent();
+        }
     }
 }
