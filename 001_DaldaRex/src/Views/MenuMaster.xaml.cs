@@ -50,6 +50,13 @@ namespace DaldaRex.Views
                 Item(Resource.LOGOUT, Constants.LOGOUT, null),
             };
             GetMenuCounts();
+            IsPresentedChanged += (sender, e) =>
+            {
+                if (IsPresented)
+                {
+                    GetMenuCounts();
+                }
+            };
         }
 
         static HomeMasterDetailPageMenuItem Item(string title, string icon, Type targetType)
