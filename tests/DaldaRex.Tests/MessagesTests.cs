@@ -37,6 +37,7 @@ namespace DaldaRex.Tests
         {
             app.Type("Type a message", text);
             app.Do("tap Send");
+            app.Shows("\"Type a message\": \"\"");
             app.Shows($"\"{text}\"");
         }
 
@@ -156,6 +157,24 @@ namespace DaldaRex.Tests
             using var app = SignedIn(Server.NewUser("Amy", "ReedHart"));
             MyMessages(app);
             app.Shows("\"No chats found.\"");
+        }
+
+        [Fact]
+        public void ChatPush_RefreshesTheOpenConversationsList()
+        {
+            string a = Server.NewUser("Amy", "ReedPush"), b = Server.NewUser("Bob", "StonePush");
+            using var app = SignedIn(b);
+            MyMessages(app);
+            app.Shows("\"No chats found.\"");
+            Server.Post("MyMessages/GroupChat", ChatRequest(Server.IdOf(a), Server.IdOf(b), "Pushed hello"));
+            var intent = new Android.Content.Intent("com.google.firebase.MESSAGING_EVENT");
+            intent.PutExtra("NotificationType", "1");
+            intent.PutExtra("Body", "Pushed hello");
+            intent.PutExtra("UserId", Server.IdOf(a));
+            intent.PutExtra("title", "Amy ReedPush");
+            app.Phone.RunService(() => new DaldaRex.Droid.MyFirebaseMessagingService().HandleIntent(intent));
+            app.Shows("\"Pushed hello\"");
+            Assert.Matches("\"Pushed hello\"[\\s\\S]*\"1\"", app.Render());
         }
 
         [Fact]

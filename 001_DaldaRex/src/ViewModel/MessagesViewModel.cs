@@ -41,7 +41,7 @@ namespace DaldaRex.ViewModel
             UserPicture = ProfileImage(signInfo.ProfileImg);
             // Only the newest list is refreshed when a chat message is pushed.
             Utility.GetRefreshList -= refreshList;
-            refreshList = () => GetChatHistory(signInfo.Id);
+            refreshList = () => Device.BeginInvokeOnMainThread(() => GetChatHistory(signInfo.Id));
             Utility.GetRefreshList += refreshList;
         }
         #endregion
