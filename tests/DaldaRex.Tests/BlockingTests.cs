@@ -113,6 +113,7 @@ namespace DaldaRex.Tests
             {
                 Server.Post("MyMessages/MarkRestrictedUser", new { SignUserId = bId, ReceiverUserId = aId, Block = true });
                 BlockList(bob);
+                bob.Shows("\"Amy Silva\"");
                 bob.Do("tap Unblock");
                 bob.Shows("Are you sure you want to unblock Amy Silva?");
                 bob.Do("No");

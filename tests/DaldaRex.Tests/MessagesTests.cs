@@ -64,7 +64,7 @@ namespace DaldaRex.Tests
 
             using var bob = SignedIn(b);
             bob.Do("menu");
-            Assert.Matches("\"My Messages\"\\s+\\[\\d+\\] \"1\"", bob.Render());
+            Assert.True(SpinUntil(() => Regex.IsMatch(bob.Render(), "\"My Messages\"\\s+\\[\\d+\\] \"1\"")), bob.Render());
             bob.Do("tap My Messages");
             bob.Shows("\"Hello Bob\"");
             Assert.Matches("\"Amy ReedNash\"[\\s\\S]*\"Hello Bob\"[\\s\\S]*\"1\"", bob.Render());
@@ -75,7 +75,7 @@ namespace DaldaRex.Tests
             Assert.True(SpinUntil(() => Unread(Server.IdOf(b)) == 0));
             bob.Do("tap Back");
             bob.Shows("\"Hello Bob\"");
-            Assert.DoesNotMatch("\"Hello Bob\"[\\s\\S]*\"1\"", bob.Render());
+            Assert.True(SpinUntil(() => !Regex.IsMatch(bob.Render(), "\"Hello Bob\"[\\s\\S]*\"1\"")), bob.Render());
         }
 
         internal static bool SpinUntil(Func<bool> done) => SpinWait.SpinUntil(() => { Thread.Sleep(50); return done(); }, 10000);
@@ -129,11 +129,12 @@ namespace DaldaRex.Tests
             app.Shows("\"Bob StoneMoss\"");
             app.Shows("\"Cat Moss\"");
             app.Type("Search Registered User", "Bo");
+            Assert.True(SpinUntil(() => !app.Render().Contains("Cat Moss")), app.Render());
             app.Shows("\"Bob StoneMoss\"");
-            app.DoesNotShow("Cat Moss");
             app.Type("Search Registered User", "Zed");
             app.Shows("\"No users found.\"");
             app.Type("Search Registered User", "Bob");
+            Assert.True(SpinUntil(() => !app.Render().Contains("No users found.")), app.Render());
             app.Do($"tap {Lines(app, "\"Bob StoneMoss\"")[0] - 3}");
             // The favourites list now shows Bob too.
             Assert.True(SpinUntil(() => Lines(app, "\"Bob StoneMoss\"").Count == 2), app.Render());

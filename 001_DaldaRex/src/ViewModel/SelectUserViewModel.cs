@@ -24,6 +24,7 @@ namespace DaldaRex.ViewModel
         SignInUser signInfo = new SignInRepository().GetSignInDetail();
         bool isHeader;
         string token = string.Empty;
+        string lastSearch;
         #region Constructor
         public SelectUserViewModel()
         {
@@ -138,9 +139,14 @@ namespace DaldaRex.ViewModel
         {
             try
             {
+                lastSearch = obj;
                 if (!string.IsNullOrEmpty(obj))
                 {
-                    SearchUserList = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/" + Uri.EscapeDataString(obj));
+                    var users = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/" + Uri.EscapeDataString(obj));
+                    // A later keystroke's search wins over this one.
+                    if (obj != lastSearch)
+                        return;
+                    SearchUserList = users;
                     ErrorMsg = Resource.NO_USER;
                     IsVisible = SearchUserList.Count == 0;
                 }
