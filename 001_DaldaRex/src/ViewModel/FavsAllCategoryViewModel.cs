@@ -1,12 +1,15 @@
-using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
-using Xamarin.Forms;
+using DaldaRex.ApiClasses.Concreate;
 
 namespace DaldaRex.ViewModel
 {
-    // PLACEHOLDER: filled in by its issue.
+    /// <summary>
+    /// Every favourite category of the signed-in user (My Favs, See All).
+    /// </summary>
     public partial class FavsAllCategoryViewModel : BaseMyFavsViewModel
     {
-
+        public FavsAllCategoryViewModel()
+        {
+            GetFavoriteCategories(ApiURL.AllFavoriteCategory, false);
+        }
     }
 }

@@ -1,12 +1,15 @@
-using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
-using Xamarin.Forms;
+using DaldaRex.ApiClasses.Concreate;
 
 namespace DaldaRex.ViewModel
 {
-    // PLACEHOLDER: filled in by its issue.
+    /// <summary>
+    /// Every favourite sub-category of the signed-in user (My Favs, See All).
+    /// </summary>
     public partial class FavsAllSubCategoryViewModel : BaseMyFavsViewModel
     {
-
+        public FavsAllSubCategoryViewModel()
+        {
+            GetFavoriteSubCategories(ApiURL.AllFavoriteSubCategory, false);
+        }
     }
 }

@@ -11,11 +11,13 @@ namespace DaldaRex.Views
 			InitializeComponent ();
 		}
         /// <summary>
-        /// Clears the selection after each tap so the tapped card stays unhighlighted.
+        /// Clears the selection after each tap so the tapped card stays unhighlighted, and opens the
+        /// sub-category.
         /// </summary>
         private void allCategoris_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null;
+            sVM.FavsNavigation(e.Item as DaldaRex.Models.MyFavsModel);
         }
     }
 }

@@ -1,10 +1,21 @@
+using DaldaRex.Models;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MyFavsView : ContentPage
     {
-        public MyFavsView() { }
+        public MyFavsView()
+        {
+            InitializeComponent();
+        }
+
+        void ListView_ItemTapped(object sender, ItemTappedEventArgs e)
+        {
+            ((ListView)sender).SelectedItem = null;
+            mVM.FavsNavigation(e.Item as MyFavsModel);
+        }
     }
 }

@@ -1,12 +1,27 @@
-using DaldaRex.Models;
 using DaldaRex.ApiClasses.Response;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SubCategories : ContentPage
     {
-        public SubCategories(SubCategoryList subCategory) { }
+        public static SubCategoryList subCategory;
+        public SubCategories(SubCategoryList subCategory)
+        {
+            // SubCategoriesViewModel reads this while InitializeComponent builds it.
+            SubCategories.subCategory = subCategory;
+            InitializeComponent();
+        }
+
+        void ListView_ItemSelected(object sender, SelectedItemChangedEventArgs e)
+        {
+            if (e.SelectedItem == null)
+            {
+                return;
+            }
+            ((ListView)sender).SelectedItem = null;
+        }
     }
 }
