@@ -1,0 +1,108 @@
+using Xunit;
+
+namespace DaldaRex.Tests
+{
+    public class MyFavsTests
+    {
+        static AppSession MyFavs(params (int Cat, int Sub)[] favs)
+        {
+            var email = Server.NewUser();
+            var me = Server.IdOf(email);
+            foreach (var (cat, sub) in favs)
+                Server.Post("Home/MarkFevoritesItem/", new { CatId = cat.ToString(), SubCatId = sub > 0 ? sub.ToString() : null, UserId = me, IsEnable = 1 });
+            var app = new AppSession();
+            app.SignIn(email);
+            app.Do("menu");
+            app.Do("tap My Favs");
+            app.Shows("== MenuMaster > MyFavsView ==");
+            return app;
+        }
+
+        [Fact]
+        public void FavouritesMarkedOnTheRows_ShowUnderMyFavsInTheirSections()
+        {
+            var email = Server.NewUser();
+            using var app = new AppSession();
+            app.SignIn(email);
+            app.Shows("Technology");
+            app.Do($"tap {CategoriesTests.Star(app, "Travel").Number}");
+            app.Do($"tap {CategoriesTests.Star(app, "Technology").Number}");
+            app.Do("tap Food & Drink");
+            app.Shows("\"Coffee\"");
+            app.Do($"tap {CategoriesTests.Star(app, "Coffee").Number}");
+            app.Do("tap Home");
+            app.Do("menu");
+            app.Do("tap My Favs");
+            app.Shows("\"Coffee\"");
+            Assert.Matches("\"Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Travel\"[\\s\\S]*\"Technology\"[\\s\\S]*\"Sub Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Coffee\"", app.Render());
+            app.DoesNotShow("Food & Drink");
+        }
+
+        [Fact]
+        public void SeeAll_OpensEverySectionsFullList()
+        {
+            using var app = MyFavs((1, 0), (2, 0), (3, 0), (4, 0), (1, 11), (3, 32));
+            app.Shows("\"Gaming\"");
+            app.DoesNotShow("Sports");
+            app.Do("tap See All");
+            app.Shows("== MyFavsAllCategoryView (modal) ==");
+            app.Shows("Sports");
+            app.Do("tap Back");
+            app.Do($"tap {app.Line("Sub Categories") + 1}");
+            app.Shows("== MyFavsAllSubCategoryView (modal) ==");
+            app.Shows("Gaming");
+            app.Shows("Breakfast");
+            app.DoesNotShow("Travel");
+        }
+
+        [Fact]
+        public void ARow_OpensItsCategoryOrSubCategory()
+        {
+            using var app = MyFavs((2, 0), (1, 12));
+            app.Shows("\"Coffee\"");
+            app.Do("tap Travel");
+            app.Shows("== CategoriesView (modal) ==");
+            app.Shows("Beaches");
+            app.Do("tap Back");
+            app.Do("tap Coffee");
+            app.Shows("== SubCategories (modal) ==");
+            app.Shows("Coffee Lovers");
+            app.Do("tap Back");
+            app.Do("tap See All");
+            app.Shows("\"Travel\"");
+            app.Do("tap Travel");
+            app.Shows("== CategoriesView (modal) ==");
+            app.Shows("Dream Destinations");
+        }
+
+        [Fact]
+        public void BackAndHome_OnTheSeeAllPages()
+        {
+            using var app = MyFavs((2, 0), (1, 12));
+            app.Shows("\"Coffee\"");
+            app.Do("tap See All");
+            app.Shows("== MyFavsAllCategoryView (modal) ==");
+            app.Do("tap Back");
+            app.Shows("== MenuMaster > MyFavsView ==");
+            app.Do($"tap {app.Line("Sub Categories") + 1}");
+            app.Shows("== MyFavsAllSubCategoryView (modal) ==");
+            app.Do("tap home");
+            app.Shows("== MenuMaster > DashboardPage ==");
+            app.Do("menu");
+            app.Do("tap My Favs");
+            app.Shows("\"Coffee\"");
+            app.Do("tap home");
+            app.Shows("== MenuMaster > DashboardPage ==");
+        }
+
+        [Fact]
+        public void NoFavourites_ShowsAnEmptyListWithoutError()
+        {
+            using var app = MyFavs();
+            app.Do("wait");
+            var screen = app.Render();
+            Assert.Matches("\\[\\d+\\] list\\s*$", screen);
+            Assert.DoesNotContain("--", screen);
+        }
+    }
+}
