@@ -16,7 +16,7 @@ using Xamarin.Forms;
 namespace DaldaRex.ViewModel
 {
     /// <summary>
-    /// Screen state for the favourites list. FavoritesList starts null, and replacing it raises a
+    /// Screen state for the favourites list. FavoritesList starts empty, and replacing it raises a
     /// change event.
     /// </summary>
     public class BaseMyFavsViewModel : ObservableObject
@@ -148,7 +148,6 @@ namespace DaldaRex.ViewModel
                 OnPropertyChanged("HeaderLogo");
             }
         }
-
 
         public Command HomeCommand
         {
