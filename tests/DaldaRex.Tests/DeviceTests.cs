@@ -60,6 +60,23 @@ namespace DaldaRex.Tests
             Assert.Matches(@"My Messages[\s\S]*?""1""", app.Render());
         }
 
+        [Fact]
+        public void InvitePush_IsSkippedWhileTheRequestsPageIsShown()
+        {
+            using var app = new AppSession();
+            app.SignIn(Server.NewUser());
+            app.Do("menu");
+            app.Do("tap Discussion Requests");
+            app.Shows("MenuMaster > DiscussionRequestView");
+            Push(app, ("NotificationType", "2"), ("Body", "Join us"), ("UserId", "7"), ("title", "Invitation"));
+            app.DoesNotShow("Invitation: Join us");
+
+            app.Do("menu");
+            app.Do("tap Home");
+            Push(app, ("NotificationType", "2"), ("Body", "Join us"), ("UserId", "7"), ("title", "Invitation"));
+            app.Shows("(1) Invitation: Join us");
+        }
+
         [Theory]
         [InlineData("1", "MyMessagesView")]
         [InlineData("2", "DiscussionRequestView")]
