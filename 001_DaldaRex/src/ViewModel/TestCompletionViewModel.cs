@@ -143,6 +143,7 @@ namespace DaldaRex.ViewModel
                     if (spreadResult.ResponseCode == Resource.SUCCESS_CODE)
                     {
                         spreads = spreadResult.Spreads;
+                        ConsoleSpreadText = spreads.SpreadText;
                     }
                 }
                 return spreads;

@@ -693,12 +693,12 @@ namespace DaldaRex.ViewModel
                     if (DaldaRex.CommonHelper.Utility.IsNetworkAvailablity())
                     {
                         string copyUrl = string.Empty;
-                        string uriResponse = await GetFacebookShareUrl(signInfo.Id, DefId, true, signInfo.Token);
+                        string uriResponse = await GetFacebookShareUrl(signInfo.Id, TestView.DefId, true, signInfo.Token);
                         // Only null or empty text falls back to the server text here.
                         // Whitespace-only text is copied as it is.
                         if (string.IsNullOrEmpty(SpreadText))
                         {
-                            await GetSpreads(DefId);
+                            await GetSpreads(TestView.DefId);
                             // The copied text is the spread text, one space, then the share URL.
                             copyUrl = this.ConsoleSpreadText +" "+ uriResponse;
                         }

@@ -1,10 +1,14 @@
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MySurveysView : ContentPage
     {
-        public MySurveysView() { }
+        public MySurveysView()
+        {
+            InitializeComponent();
+        }
     }
 }

@@ -1,13 +1,18 @@
-using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TestCompletionView : ContentPage
     {
         public static int DefId;
-        public TestCompletionView(int defId) { DefId = defId; }
+
+        public TestCompletionView(int defId)
+        {
+            // Read by the view model that InitializeComponent creates.
+            DefId = defId;
+            InitializeComponent();
+        }
     }
 }

@@ -1,14 +1,67 @@
+using System;
+using DaldaRex.CommonHelper;
 using DaldaRex.Models;
-using DaldaRex.ApiClasses.Response;
+using DaldaRex.Repository;
+using DaldaRex.Resources;
+using DaldaRex.ViewModel;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 
 namespace DaldaRex.Views
 {
-    // PLACEHOLDER: filled in by its issue.
+    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TestView : ContentPage
     {
         public static int DefId;
         public static int iCount;
-        public TestView(int defId) { DefId = defId; }
+
+        public TestView(int defId)
+        {
+            // Both are read by the view model that InitializeComponent creates.
+            DefId = defId;
+            iCount = 0;
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// A binary or quatro answer tap (parameter 1 to 4): stored like EditCommand stores a list answer, then next or submit.
+        /// </summary>
+        void Answer_Tapped(object sender, EventArgs e)
+        {
+            try
+            {
+                if (!tVM.IsProcessStart)
+                {
+                    tVM.IsProcessStart = true;
+                    if (tVM.IsSkip)
+                    {
+                        int[] answerIds = { tVM.TestQAModel.AnswerIdOne, tVM.TestQAModel.AnswerIdTwo, tVM.TestQAModel.AnswerIdThird, tVM.TestQAModel.AnswerIdFour };
+                        tVM.InsertUpdateTestSummary(new TestSummaryDetails
+                        {
+                            QId = TestViewModel.SelectQuesAnsId,
+                            AnsId = answerIds[Convert.ToInt32(((TappedEventArgs)e).Parameter) - 1],
+                            UserId = new SignInRepository().GetSignInDetail().Id,
+                            DateTime = DateTime.Now.ToString(Resource.yyyymmdd),
+                            IsAnswer = true
+                        });
+                    }
+                    iCount++;
+                    if (tVM.count > iCount)
+                    {
+                        tVM.DisplayQAByIndex(iCount);
+                    }
+                    else
+                    {
+                        tVM.SubmitTestSummaryDetails();
+                    }
+                    tVM.IsProcessStart = false;
+                }
+            }
+            catch (Exception ex)
+            {
+                Utility.GlobalError(ex);
+                tVM.IsProcessStart = false;
+            }
+        }
     }
 }
