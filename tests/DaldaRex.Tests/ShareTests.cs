@@ -1,0 +1,125 @@
+using DaldaRex.CommonHelper;
+using Plugin.FacebookClient;
+using Xunit;
+
+namespace DaldaRex.Tests
+{
+    public class ShareTests
+    {
+        static string SpreadText(int id) => (string)Server.Get("Share/GetShareSpread/" + id)["spreads"]["spreadText"];
+
+        static string Link(int id) => (string)Server.Get("Share/GetFacebookSharing/0/" + id)["url"];
+
+        static string Switch(AppSession app, string channel)
+        {
+            var n = app.Line(channel) + 1;
+            return app.Render().Split('\n').First(l => l.TrimStart().StartsWith($"[{n}] "));
+        }
+
+        static string Spread(AppSession app) => app.Do("tap button \"Spread\"");
+
+        // The panel's jobs on one page: Facebook, Twitter, Copy Link and Cancel, each from the page's share icon.
+        static void SharePath(AppSession app, Action open, int testId)
+        {
+            var text = SpreadText(testId);
+            var link = Link(testId);
+            open();
+            app.Shows("Copy Link");
+            SurveyTests.Tap(app, "Facebook", 1);
+            Spread(app);
+            Assert.Equal(text, CrossFacebookClient.Current.LastShared.Quote);
+            Assert.Equal(link, CrossFacebookClient.Current.LastShared.ContentLink.ToString());
+            app.DoesNotShow("Copy Link");
+
+            open();
+            SurveyTests.Tap(app, "Twitter", 1);
+            Assert.Contains(Constants.ApplicationNotInstalledText, Spread(app));
+            app.DoesNotShow("Copy Link");
+
+            open();
+            app.Do("tap Copy Link");
+            Assert.Equal($"{text} {link}", app.Phone.Clipboard);
+            app.Do("tap Cancel");
+            app.DoesNotShow("Copy Link");
+        }
+
+        [Fact]
+        public void Dashboard_SharesTheRowsTest()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            app.Shows("Dream Destinations");
+            SharePath(app, () => SurveyTests.Tap(app, "Dream Destinations", -4), 103);
+        }
+
+        [Fact]
+        public void TestPage_SharesTheTest_WithTheTextTyped()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            SurveyTests.OpenTest(app, "Breakfast Habits", "1.How often");
+            SharePath(app, () => SurveyTests.Tap(app, "image share"), 101);
+
+            SurveyTests.Tap(app, "image share");
+            app.Type("*Spread Text Field*", "Try this one");
+            app.Do("tap Copy Link");
+            Assert.Equal("Try this one " + Link(101), app.Phone.Clipboard);
+        }
+
+        [Fact]
+        public void CompletionPage_SharesTheCompletedTest()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            SurveyTests.OpenTest(app, "Gadget Check", "No questions are available for this test.");
+            app.Do("tap Skip");
+            app.Shows("Thanks for taking Gadget Check!");
+            SharePath(app, () => SurveyTests.Tap(app, "image share"), 105);
+        }
+
+        [Fact]
+        public void Channels_AtMostOneIsOn_AndNoneOrSlydeSharesNothing()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            app.Shows("Dream Destinations");
+            SurveyTests.Tap(app, "Dream Destinations", -4);
+            Assert.Contains("switchon", Switch(app, "Slyde"));
+            Assert.Contains("switchoff", Switch(app, "Facebook"));
+            SurveyTests.Tap(app, "Facebook", 1);
+            Assert.Contains("switchoff", Switch(app, "Slyde"));
+            Assert.Contains("switchon", Switch(app, "Facebook"));
+            SurveyTests.Tap(app, "Twitter", 1);
+            Assert.Contains("switchoff", Switch(app, "Facebook"));
+            Assert.Contains("switchon", Switch(app, "Twitter"));
+            SurveyTests.Tap(app, "Twitter", 1);
+            Assert.DoesNotContain("switchon", app.Render());
+
+            var shared = CrossFacebookClient.Current.LastShared;
+            Assert.DoesNotContain("toast", Spread(app));
+            SurveyTests.Tap(app, "Slyde", 1);
+            Assert.DoesNotContain("toast", Spread(app));
+            Assert.Same(shared, CrossFacebookClient.Current.LastShared);
+            app.Shows("Copy Link");
+        }
+
+        [Fact]
+        public void Offline_SpreadAndCopyLinkShowTheNoConnectionAlert()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            SurveyTests.OpenTest(app, "Breakfast Habits", "1.How often");
+            SurveyTests.Tap(app, "image share");
+            SurveyTests.Tap(app, "Facebook", 1);
+            File.WriteAllText(Path.Combine(app.Dir, "offline"), "");
+            Spread(app);
+            app.Shows("No internet connection.");
+            app.Do("ok");
+            app.Do("tap Copy Link");
+            app.Shows("No internet connection.");
+            app.Do("ok");
+            Assert.Null(app.Phone.Clipboard);
+            app.Shows("Copy Link");
+        }
+    }
+}
