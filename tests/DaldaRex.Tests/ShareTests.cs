@@ -27,18 +27,19 @@ namespace DaldaRex.Tests
             app.Shows("Copy Link");
             SurveyTests.Tap(app, "Facebook", 1);
             Spread(app);
+            Assert.True(SpinWait.SpinUntil(() => CrossFacebookClient.Current.LastShared?.ContentLink.ToString() == link, 10000));
             Assert.Equal(text, CrossFacebookClient.Current.LastShared.Quote);
-            Assert.Equal(link, CrossFacebookClient.Current.LastShared.ContentLink.ToString());
             app.DoesNotShow("Copy Link");
 
             open();
             SurveyTests.Tap(app, "Twitter", 1);
-            Assert.Contains(Constants.ApplicationNotInstalledText, Spread(app));
+            Spread(app);
+            app.Shows(Constants.ApplicationNotInstalledText);
             app.DoesNotShow("Copy Link");
 
             open();
             app.Do("tap Copy Link");
-            Assert.Equal($"{text} {link}", app.Phone.Clipboard);
+            app.Shows($"-- clipboard: \"{text} {link}\"");
             app.Do("tap Cancel");
             app.DoesNotShow("Copy Link");
         }
@@ -63,7 +64,7 @@ namespace DaldaRex.Tests
             SurveyTests.Tap(app, "image share");
             app.Type("*Spread Text Field*", "Try this one");
             app.Do("tap Copy Link");
-            Assert.Equal("Try this one " + Link(101), app.Phone.Clipboard);
+            app.Shows($"-- clipboard: \"Try this one {Link(101)}\"");
         }
 
         [Fact]
