@@ -54,6 +54,17 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
+        public void CategoryPage_SharesATestRowsTest()
+        {
+            using var app = new AppSession();
+            SurveyTests.SignedIn(app);
+            app.Shows("Food & Drink");
+            app.Do("tap Food & Drink");
+            app.Shows("Breakfast Habits");
+            SharePath(app, () => SurveyTests.Tap(app, "Breakfast Habits", -4), 101);
+        }
+
+        [Fact]
         public void TestPage_SharesTheTest_WithTheTextTyped()
         {
             using var app = new AppSession();
