@@ -61,6 +61,20 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
+        public void ChatPush_IsSkippedForTheUserWhoseChatIsOpen()
+        {
+            var me = Server.NewUser("Kim", "OpenChat");
+            string bob = Server.IdOf(Server.NewUser("Bob", "InChat")), cy = Server.IdOf(Server.NewUser("Cy", "Elsewhere"));
+            using var app = MessagesTests.SignedIn(me);
+            MessagesTests.OpenChat(app, "Bob InChat");
+            Push(app, ("NotificationType", "1"), ("Body", "from Bob"), ("UserId", bob), ("title", "Bob InChat"));
+            app.DoesNotShow("Bob InChat: from Bob");
+
+            Push(app, ("NotificationType", "1"), ("Body", "from Cy"), ("UserId", cy), ("title", "Cy Elsewhere"));
+            app.Shows("(1) Cy Elsewhere: from Cy");
+        }
+
+        [Fact]
         public void InvitePush_IsSkippedWhileTheRequestsPageIsShown()
         {
             using var app = new AppSession();
