@@ -6,7 +6,7 @@
 // Test: GetQuestionAns/{userId}/{tDefId?} | POST InsertTestSummary          Profile: GetUserProfile/{userId?} | POST UpdateProfile
 // Share: GetShareSpread/{tDefId?} | GetFacebookSharing/{userId}/{tDefId?}
 // TestCompletion: GetTestCompletionText/{tDefId?} | GetTestCompletionPopularSubcategory/{tDefId?} | GetTestCompletionPopularTestDef/{tDefId?}
-// PushNotification: POST InsertPushNotificationToken, UpdatePushNotificationToken, CreateSendNotification
+// PushNotification: POST InsertPushNotificationToken
 // MyFavs: GetFavoriteCategory/{userId?} | GetAllFavoriteCategories/{userId?} | GetFavSubCategory/{userId?} | GetAllFavoriteSubCategories/{userId?}
 // MyMessages: GetSearchUser/{userId}/{text?} | GetFavsUser/{userId?} | GetUserChat/{me}/{other?} | GetChatHistory/{userId?} | GetUserChatPro/{userId?}
 //   GetMessageCount/{userId?} | GetBlockedUsers/{userId?} | POST MarkFavUnFavUsers, GroupChat, MarkFavMessageGroup, MarkSnoozeIgnoreUsers,
@@ -184,17 +184,11 @@ public static class ApiServerApp
             if (!string.IsNullOrEmpty(p.ProfileImg)) u.ProfileImg = p.ProfileImg;
             return R(OK, "Your profile has been updated.");
         });
-        foreach (var route in new[] { "PushNotification/InsertPushNotificationToken", "PushNotification/UpdatePushNotificationToken" })
-            Post<TokenRequest>(route, (c, t) =>
-            {
-                if (s.User(t.UserId) == null) return R(NoRecord, "User not found.");
-                if (!string.IsNullOrEmpty(t.Token) || !s.PushTokens.ContainsKey(t.UserId)) s.PushTokens[t.UserId] = t.Token ?? "";
-                return R(OK, "Token saved.");
-            });
-        Post<JsonNode>("PushNotification/CreateSendNotification", (c, n) =>
+        Post<TokenRequest>("PushNotification/InsertPushNotificationToken", (c, t) =>
         {
-            Console.WriteLine($"PUSH {n.ToJsonString()}");
-            return R(OK, "Notification sent.");
+            if (s.User(t.UserId) == null) return R(NoRecord, "User not found.");
+            if (!string.IsNullOrEmpty(t.Token) || !s.PushTokens.ContainsKey(t.UserId)) s.PushTokens[t.UserId] = t.Token ?? "";
+            return R(OK, "Token saved.");
         });
 
         // Categories, tests, favourites, sharing

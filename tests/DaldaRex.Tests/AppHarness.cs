@@ -80,12 +80,10 @@ namespace DaldaRex.Tests
         public Screen Screen => Phone.Screen;
         public string Dir { get; }
 
-        public AppSession(params (string Key, string Value)[] extras) : this(null, extras) { }
-
-        AppSession(string dir, (string Key, string Value)[] extras)
+        public AppSession(params (string Key, string Value)[] extras)
         {
             _ = Server.Url;
-            Dir = dir ?? Directory.CreateTempSubdirectory("daldarex-device").FullName;
+            Dir = Directory.CreateTempSubdirectory("daldarex-device").FullName;
             Launch(extras);
         }
 

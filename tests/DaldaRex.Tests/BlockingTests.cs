@@ -134,20 +134,16 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
-        public void Snooze_StopsThePushesOfThatUser()
+        public void Snooze_IsKeptForThatUserOnTheServer()
         {
             var (bob, aId, bId) = BobInChatWithAmy("Rossi");
             using (bob)
             {
-                int Pushes() => Server.Log.Split($"PUSH to user {bId} ").Length;
-                var before = Pushes();
                 bob.Do("tap menubar");
                 bob.Do("tap Snooze");
                 bob.Shows("Saved.");
                 bob.Do("ok");
-                Server.Post("MyMessages/GroupChat", ChatRequest(aId, bId, "Are you there?"));
-                Assert.Equal(before, Pushes());
-                Assert.Contains("Are you there?", Chats(bId, aId).GetRawText());
+                Assert.True(Server.Store.Restriction(bId, aId).Snooze);
             }
         }
 

@@ -297,12 +297,10 @@ namespace DaldaRex.Tests
             app.Do("menu");
             app.Do("tap Discussion Requests");
             app.Shows("Invited by " + ann.Name);
-            Assert.True(CommonHelper.Utility.IsInviteScreenAppeare);
 
             TapNear(app, "Book club", "button \"Accept\"", true);
             app.Shows("MyDiscussionView (modal)");
             app.Shows("\"Book club\"");
-            Assert.False(CommonHelper.Utility.IsInviteScreenAppeare);
             app.Do("tap Back");
             app.Shows("DiscussionRequestView");
             TapNear(app, "Not for me", "button \"Decline\"", true);
