@@ -106,6 +106,37 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
+        public void PagesShownAgain_ActOnTheirOwnTest_AfterAnotherTestWasTaken()
+        {
+            using var app = new AppSession();
+            SignedIn(app);
+            OpenTest(app, "Breakfast Habits", "1.How often");
+            for (var i = 0; i < 4; i++)
+                app.Do("tap Skip");
+            app.Shows("Thanks for taking Breakfast Habits!");
+            OpenTest(app, "Coffee Lovers", "1.");
+            for (var i = 0; i < 3; i++)
+                app.Do("tap Skip");
+            app.Shows("Thanks for taking Coffee Lovers!");
+            app.Do("back");
+            app.Do("back");
+            app.Shows("Thanks for taking Breakfast Habits!");
+            Tap(app, "image share");
+            app.Do("tap Copy Link");
+            app.Shows("-- clipboard: \"I just took the Breakfast Habits survey. What would you answer? https://share.example/test/101\"");
+            Tap(app, "image sharediscussion");
+            app.Shows("== MyDiscussionView (modal)");
+            app.Do($"type {app.Line("entry")} Mine was toast");
+            app.Do("tap Send");
+            Assert.True(SpinWait.SpinUntil(() => Server.Store.Posts.Exists(p => p.Message == "Mine was toast" && p.TDefId == 101), 10000));
+            app.Do("back");
+            app.Do("back");
+            app.Shows("4.When do you usually");
+            app.Do("tap Skip");
+            app.Shows("Thanks for taking Breakfast Habits!");
+        }
+
+        [Fact]
         public void MySurveys_ListsTestsTaken_RowOpensTheTest()
         {
             using var app = new AppSession();

@@ -14,13 +14,33 @@ namespace DaldaRex.Views
     {
         public static int DefId;
         public static int iCount;
+        readonly int defId;
+        int leftAt;
 
         public TestView(int defId)
         {
             // Both are read by the view model that InitializeComponent creates.
-            DefId = defId;
+            DefId = this.defId = defId;
             iCount = 0;
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// A test page opened over this one sets the statics for its own test, so they are set back
+        /// when this page shows again.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            DefId = defId;
+            iCount = leftAt;
+            TestViewModel.SelectQuesAnsId = tVM.TestQAModel.Id;
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            leftAt = iCount;
         }
 
         /// <summary>
