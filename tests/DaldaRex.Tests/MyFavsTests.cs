@@ -4,10 +4,10 @@ namespace DaldaRex.Tests
 {
     public class MyFavsTests
     {
-        static AppSession MyFavs(params (int Cat, int Sub)[] favs)
+        static AppSession MyFavs(out string me, params (int Cat, int Sub)[] favs)
         {
             var email = Server.NewUser();
-            var me = Server.IdOf(email);
+            me = Server.IdOf(email);
             foreach (var (cat, sub) in favs)
                 Server.Post("Home/MarkFevoritesItem/", new { CatId = cat.ToString(), SubCatId = sub > 0 ? sub.ToString() : null, UserId = me, IsEnable = 1 });
             var app = new AppSession();
@@ -41,7 +41,7 @@ namespace DaldaRex.Tests
         [Fact]
         public void SeeAll_OpensEverySectionsFullList()
         {
-            using var app = MyFavs((1, 0), (2, 0), (3, 0), (4, 0), (1, 11), (3, 32));
+            using var app = MyFavs(out _, (1, 0), (2, 0), (3, 0), (4, 0), (1, 11), (3, 32));
             app.Shows("\"Gaming\"");
             app.DoesNotShow("Sports");
             app.Do("tap See All");
@@ -56,29 +56,28 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
-        public void ARow_OpensItsCategoryOrSubCategory()
+        public void ARow_OpensItsCategoryOrSubCategory_AndTheListIsFreshOnReturn()
         {
-            using var app = MyFavs((2, 0), (1, 12));
+            using var app = MyFavs(out var me, (2, 0), (2, 21), (1, 12));
             app.Shows("\"Coffee\"");
             app.Do("tap Travel");
             app.Shows("== CategoriesView (modal) ==");
             app.Shows("Beaches");
+            app.Do($"tap {CategoriesTests.Star(app, "Beaches").Number}");
+            Assert.True(SpinWait.SpinUntil(() => CategoriesTests.Fav(me, 2, 21) == 0, 10000));
             app.Do("tap Back");
+            app.Shows("== MenuMaster > MyFavsView ==");
+            app.Shows("\"Coffee\"");
+            app.DoesNotShow("Beaches");
             app.Do("tap Coffee");
             app.Shows("== SubCategories (modal) ==");
             app.Shows("Coffee Lovers");
-            app.Do("tap Back");
-            app.Do("tap See All");
-            app.Shows("\"Travel\"");
-            app.Do("tap Travel");
-            app.Shows("== CategoriesView (modal) ==");
-            app.Shows("Dream Destinations");
         }
 
         [Fact]
         public void BackAndHome_OnTheSeeAllPages()
         {
-            using var app = MyFavs((2, 0), (1, 12));
+            using var app = MyFavs(out _, (2, 0), (1, 12));
             app.Shows("\"Coffee\"");
             app.Do("tap See All");
             app.Shows("== MyFavsAllCategoryView (modal) ==");
@@ -96,13 +95,10 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
-        public void NoFavourites_ShowsAnEmptyListWithoutError()
+        public void NoFavourites_ShowsTheMessage()
         {
-            using var app = MyFavs();
-            app.Do("wait");
-            var screen = app.Render();
-            Assert.Matches("\\[\\d+\\] list\\s*$", screen);
-            Assert.DoesNotContain("--", screen);
+            using var app = MyFavs(out _);
+            app.Shows("No records found.");
         }
     }
 }

@@ -1,6 +1,9 @@
 using System;
+using System.Collections.ObjectModel;
 using DaldaRex.ApiClasses.Concreate;
 using DaldaRex.CommonHelper;
+using DaldaRex.Models;
+using DaldaRex.Resources;
 using Xamarin.Forms;
 
 namespace DaldaRex.ViewModel
@@ -16,13 +19,18 @@ namespace DaldaRex.ViewModel
         {
             UserPicture = Utility.IsEmpty(signInfo.ProfileImg) && !signInfo.ProfileImg.Contains("UploadProfiles")
                 ? Utility.ConvertBase64toImage(signInfo.ProfileImg) : Constants.DEFAULTPROFILE;
-            GetFavorites();
         }
 
-        async void GetFavorites()
+        /// <summary>
+        /// Loads both sections afresh; with no favourites at all the message shows instead.
+        /// </summary>
+        public async void GetFavorites()
         {
+            FavoritesList = new ObservableCollection<MyFavsModel>();
             await GetFavoriteCategories(ApiURL.FavoriteCategory, true);
             await GetFavoriteSubCategories(ApiURL.FavoriteSubCategory, true);
+            ErrorMsg = Resource.NO_RECORD_FOUND;
+            ErrorMsgIsVisible = FavoritesList.Count == 0;
         }
 
         public Command CommandOnMenu

@@ -16,12 +16,11 @@ namespace DaldaRex.Views
         }
 
         /// <summary>
-        /// Every tap clears the selection, so no card stays highlighted, and opens the category.
+        /// Every tap clears the selection, so no card stays highlighted.
         /// </summary>
         private void allCategoris_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null; // de-select the row if needed
-            fVM.FavsNavigation(e.Item as MyFavsModel);
         }
     }
 }

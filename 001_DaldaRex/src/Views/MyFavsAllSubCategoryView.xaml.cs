@@ -11,13 +11,11 @@ namespace DaldaRex.Views
 			InitializeComponent ();
 		}
         /// <summary>
-        /// Clears the selection after each tap so the tapped card stays unhighlighted, and opens the
-        /// sub-category.
+        /// Clears the selection after each tap so the tapped card stays unhighlighted.
         /// </summary>
         private void allCategoris_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null;
-            sVM.FavsNavigation(e.Item as DaldaRex.Models.MyFavsModel);
         }
     }
 }

@@ -12,6 +12,12 @@ namespace DaldaRex.Views
             InitializeComponent();
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            mVM.GetFavorites();
+        }
+
         void ListView_ItemTapped(object sender, ItemTappedEventArgs e)
         {
             ((ListView)sender).SelectedItem = null;
