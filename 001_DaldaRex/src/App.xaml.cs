@@ -46,6 +46,8 @@ namespace DaldaRex
             Current.MainPage = new MenuMaster();
         }
 
+        public static System.Threading.Tasks.Task BackNavigation() => Current.MainPage.Navigation.PopModalAsync();
+
         public async System.Threading.Tasks.Task GetDeviceVersion()
         {
             try

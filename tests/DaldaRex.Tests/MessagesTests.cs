@@ -139,6 +139,11 @@ namespace DaldaRex.Tests
             // The favourites list now shows Bob too.
             Assert.True(SpinUntil(() => Lines(app, "\"Bob StoneMoss\"").Count == 2), app.Render());
             Assert.Equal(bId, (string)Server.Get($"MyMessages/GetFavsUser/{aId}")["usersModel"][0]["mobUserId"]);
+            // A search narrows the favourites by the same query.
+            app.Type("Search Registered User", "Cat");
+            Assert.True(SpinUntil(() => Lines(app, "\"Bob StoneMoss\"").Count == 0), app.Render());
+            app.Type("Search Registered User", "Bob");
+            Assert.True(SpinUntil(() => Lines(app, "\"Bob StoneMoss\"").Count == 2), app.Render());
 
             // A tap on his row in the favourites list opens the chat; its star takes him off again.
             app.Do($"tap {Lines(app, "\"Bob StoneMoss\"")[1]}");

@@ -38,7 +38,7 @@ namespace DaldaRex.ViewModel
             BackCommand = new Command(async () =>
             {
                 IsVisibleLoadPopup = true;
-                await Application.Current.MainPage.Navigation.PopModalAsync();
+                await App.BackNavigation();
             });
             SearchCommand = new Command<string>(SearchedUserList);
             FavoriteCommand = new Command<SearchUserModel>(user => MarkFavoriteUser(user.MobUserId, FavNonFavUsers(user.MobUserId)));
@@ -143,12 +143,17 @@ namespace DaldaRex.ViewModel
                 if (!string.IsNullOrEmpty(obj))
                 {
                     var users = await GetUsers(ApiURL.SearchUser + signInfo.Id + "/" + Uri.EscapeDataString(obj));
+                    var favs = await GetUsers(ApiURL.GetFavUsers + signInfo.Id);
                     // A later keystroke's search wins over this one.
                     if (obj != lastSearch)
                         return;
                     SearchUserList = users;
                     ErrorMsg = Resource.NO_USER;
                     IsVisible = SearchUserList.Count == 0;
+                    // Favourites are narrowed by the same query, so both lists stay consistent.
+                    FavsUserList = new ObservableCollection<SearchUserModel>(favs.Where(x => x.FirstName.ToLower().Contains(obj.ToLower())
+                        || x.LastName.ToLower().Contains(obj.ToLower())));
+                    FavIsVisible = FavsUserList.Count != 0;
                 }
                 else
                 {
