@@ -102,10 +102,17 @@ namespace Android.Host
             return Activity;
         }
 
+        // An intent without a component reaches the one other app installed: Twitter takes a sent text and shows it,
+        // unless the device folder holds a file named "no-twitter".
         internal void StartActivity(Intent intent)
         {
             if (intent.Component == null)
-                throw new ActivityNotFoundException(intent);
+            {
+                if (intent.Package != "com.twitter.android" || intent.Action != Intent.ActionSend || File.Exists(Path.Combine(Dir, "no-twitter")))
+                    throw new ActivityNotFoundException(intent);
+                Console.WriteLine("Twitter share: " + intent.GetStringExtra(Intent.ExtraText));
+                return;
+            }
             Ui.Post(_ => Start(intent), null);
         }
 

@@ -1,6 +1,8 @@
-// Stand-in for the OS's part: launches MainActivity as the launcher or a notification tap does, delivers a push or a token, then runs the screen on stdin/stdout.
+// Stand-in for the OS's part: launches MainActivity as the launcher or a notification tap does, delivers a push or a token, then runs the screen on stdin/stdout (and pushes typed as "push key=value ...").
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Android.Content;
 using Android.Host;
 using DaldaRex.Droid;
@@ -37,17 +39,21 @@ if (token != null)
     phone.RunService(() => new MyFirebaseIIDService().OnTokenRefresh());
 }
 if (push.Count > 0)
-{
-    var message = WithExtras(new Intent("com.google.firebase.MESSAGING_EVENT"), push);
-    phone.RunService(() => new MyFirebaseMessagingService().HandleIntent(message));
-}
+    Push(push);
 Console.Write(phone.Screen.Render());
 string line;
 while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 {
     try
     {
-        Console.Write(phone.Screen.Do(line));
+        // "push key=value ..." hands a push to the running app; a value runs up to the next key.
+        if (line.StartsWith("push "))
+        {
+            Push(Regex.Matches(line.Substring(5), @"\w+=.*?(?=\s+\w+=|$)").Select(m => m.Value).ToList());
+            Console.Write(phone.Screen.Render());
+        }
+        else
+            Console.Write(phone.Screen.Do(line));
     }
     catch (ArgumentException e)
     {
@@ -56,6 +62,12 @@ while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
 }
 phone.Shutdown();
 return 0;
+
+void Push(List<string> pairs)
+{
+    var message = WithExtras(new Intent("com.google.firebase.MESSAGING_EVENT"), pairs);
+    phone.RunService(() => new MyFirebaseMessagingService().HandleIntent(message));
+}
 
 static Intent WithExtras(Intent intent, List<string> pairs)
 {

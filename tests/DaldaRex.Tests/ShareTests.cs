@@ -31,10 +31,11 @@ namespace DaldaRex.Tests
             Assert.Equal(text, CrossFacebookClient.Current.LastShared.Quote);
             app.DoesNotShow("Copy Link");
 
+            var logged = Server.Log.Length;
             open();
             SurveyTests.Tap(app, "Twitter", 1);
             Spread(app);
-            app.Shows(Constants.ApplicationNotInstalledText);
+            Assert.True(SpinWait.SpinUntil(() => Server.Log.Substring(logged).Contains($"Twitter share: {text} {link}"), 10000));
             app.DoesNotShow("Copy Link");
 
             open();
@@ -116,7 +117,7 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
-        public void Offline_SpreadAndCopyLinkShowTheNoConnectionAlert()
+        public void Offline_SpreadAndCopyLinkShowTheNoConnectionAlert_AndWithoutTwitterAToast()
         {
             using var app = new AppSession();
             SurveyTests.SignedIn(app);
@@ -132,6 +133,12 @@ namespace DaldaRex.Tests
             app.Do("ok");
             Assert.Null(app.Phone.Clipboard);
             app.Shows("Copy Link");
+
+            File.Delete(Path.Combine(app.Dir, "offline"));
+            File.WriteAllText(Path.Combine(app.Dir, "no-twitter"), "");
+            SurveyTests.Tap(app, "Twitter", 1);
+            Spread(app);
+            app.Shows(Constants.ApplicationNotInstalledText);
         }
     }
 }
