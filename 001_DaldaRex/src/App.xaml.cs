@@ -43,7 +43,7 @@ namespace DaldaRex
         }
         public static void HomeNavigation()
         {
-            Current.MainPage = new MenuMaster();
+            Utility.InitMenuMaster();
         }
 
         public static System.Threading.Tasks.Task BackNavigation() => Current.MainPage.Navigation.PopModalAsync();

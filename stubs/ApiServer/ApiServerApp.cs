@@ -9,7 +9,7 @@
 // PushNotification: POST InsertPushNotificationToken
 // MyFavs: GetFavoriteCategory/{userId?} | GetAllFavoriteCategories/{userId?} | GetFavSubCategory/{userId?} | GetAllFavoriteSubCategories/{userId?}
 // MyMessages: GetSearchUser/{userId}/{text?} | GetFavsUser/{userId?} | GetUserChat/{me}/{other?} | GetChatHistory/{userId?} | GetUserChatPro/{userId?}
-//   GetMessageCount/{userId?} | GetBlockedUsers/{userId?} | POST MarkFavUnFavUsers, GroupChat, MarkFavMessageGroup, MarkSnoozeIgnoreUsers,
+//   GetMessageCount/{userId?} | GetBlockedUsers/{userId?} | POST MarkFavUnFavUsers, GroupChat, MarkFavMessageGroup,
 //   MarkRestrictedUser, MarkChatFlag, MarkReadUnReadMessage
 // Surveys: GetMySurveys/{userId?}
 // MyDiscussion: GetDiscussionMessage/{catId}/{subCatId}/{tDefId}/{customId}/{userId?} | GetDiscussionBlockFlag/{signId}/{otherId?}
@@ -306,8 +306,7 @@ public static class ApiServerApp
             if (s.Blocks(to.Id, from.Id) || s.Blocks(from.Id, to.Id)) return R("403", "You can't send messages in this chat.", blockFlag: true);
             var chat = new Chat { ChatId = s.NextId(), MsgGroupId = Group(from.Id, to.Id, true).Id, SenderId = from.Id, ReceiverId = to.Id, Text = r.Text, Time = DateTime.Now };
             s.Chats.Add(chat);
-            var muted = s.Restriction(to.Id, from.Id);
-            if (muted == null) Push(to.Id, 1, from.Id, "New message from " + from.FullName, r.Text);
+            Push(to.Id, 1, from.Id, "New message from " + from.FullName, r.Text);
             return R(OK, "Message sent.", chatId: chat.ChatId);
         });
         Get("MyMessages/GetUserChat/{me}/{other?}", c =>
@@ -370,14 +369,13 @@ public static class ApiServerApp
         Get("MyMessages/GetBlockedUsers/{userId?}", c => Env("blockUserModels", s.Restrictions.Where(r => r.SignUserId == V(c, "userId") && r.Block)
             .Select(r => s.User(r.ReceiverUserId)).Where(u => u != null)
             .Select(u => new { SignUserId = V(c, "userId"), BlockedUserId = u.Id, u.FullName, ProfileImg = u.ProfileImg ?? "" }).ToList(), "No blocked users."));
-        foreach (var route in new[] { "MyMessages/MarkRestrictedUser", "MyMessages/MarkSnoozeIgnoreUsers" })
-            Post<Restriction>(route, (c, r) =>
-            {
-                if (s.User(r.SignUserId) == null || s.User(r.ReceiverUserId) == null) return R(NoRecord, "User not found.");
-                s.Restrictions.RemoveAll(x => x.SignUserId == r.SignUserId && x.ReceiverUserId == r.ReceiverUserId);
-                if (r.Snooze || r.Ignore || r.Block) s.Restrictions.Add(r);
-                return R(OK, r.Block ? "User blocked." : r.Snooze || r.Ignore ? "Saved." : "User unblocked.");
-            });
+        Post<Restriction>("MyMessages/MarkRestrictedUser", (c, r) =>
+        {
+            if (s.User(r.SignUserId) == null || s.User(r.ReceiverUserId) == null) return R(NoRecord, "User not found.");
+            s.Restrictions.RemoveAll(x => x.SignUserId == r.SignUserId && x.ReceiverUserId == r.ReceiverUserId);
+            if (r.Block) s.Restrictions.Add(r);
+            return R(OK, r.Block ? "User blocked." : "User unblocked.");
+        });
 
         // Discussions and invitations
         Post<DiscussionPost>("MyDiscussion/InsertMyDiscussionMessage", (c, m) =>

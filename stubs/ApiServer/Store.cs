@@ -69,7 +69,7 @@ public class CustomRequest { public string DiscussionName { get; set; } public s
 public class TestAnswer { public string UserId { get; set; } public int QId { get; set; } public int AnsId { get; set; } public int TDefId { get; set; } public string DateTime { get; set; } }
 public class MsgGroup { public int Id; public string A, B; public HashSet<string> FavBy = new(); }
 public class Chat { public int ChatId, MsgGroupId; public string SenderId, ReceiverId, Text; public DateTime Time; public bool FlagReport, Read; }
-public class Restriction { public string SignUserId { get; set; } public string ReceiverUserId { get; set; } public bool Snooze { get; set; } public bool Ignore { get; set; } public bool Block { get; set; } }
+public class Restriction { public string SignUserId { get; set; } public string ReceiverUserId { get; set; } public bool Block { get; set; } }
 public class DiscussionPost
 {
     public long Id { get; set; }
@@ -119,8 +119,7 @@ public class Store
     public int NextId() => ++next;
     public User User(string id) => Users.Find(u => u.Id == id);
     public TestDef Test(int id) => Seed.Tests.Find(t => t.Id == id);
-    public Restriction Restriction(string signer, string receiver) => Restrictions.Find(r => r.SignUserId == signer && r.ReceiverUserId == receiver);
-    public bool Blocks(string signer, string receiver) => Restriction(signer, receiver)?.Block == true;
+    public bool Blocks(string signer, string receiver) => Restrictions.Exists(r => r.SignUserId == signer && r.ReceiverUserId == receiver);
     public int Attempts(Func<TestAnswer, bool> match) => Answers.Where(match).Select(a => a.UserId).Distinct().Count();
     public static (int Cat, int Sub, int TDef, int Custom) Scope(int cat, int sub, int tdef, long custom) =>
         custom > 0 ? (0, 0, 0, (int)custom) : tdef > 0 ? (0, 0, tdef, 0) : sub > 0 ? (0, sub, 0, 0) : (cat, 0, 0, 0);

@@ -4,7 +4,7 @@ using static DaldaRex.Tests.MessagesTests;
 
 namespace DaldaRex.Tests
 {
-    /// <summary>Issue 11: report chat messages, block or snooze users, the blocked list.</summary>
+    /// <summary>Issue 11: report chat messages, block users, the blocked list.</summary>
     public class BlockingTests
     {
         // Amy has written to Bob; Bob signs in and opens their chat.
@@ -130,20 +130,6 @@ namespace DaldaRex.Tests
                 bob.Shows("== ChatView");
                 Send(bob, "Friends again");
                 Assert.Contains("Friends again", Chats(bId, aId).GetRawText());
-            }
-        }
-
-        [Fact]
-        public void Snooze_IsKeptForThatUserOnTheServer()
-        {
-            var (bob, aId, bId) = BobInChatWithAmy("Rossi");
-            using (bob)
-            {
-                bob.Do("tap menubar");
-                bob.Do("tap Snooze");
-                bob.Shows("Saved.");
-                bob.Do("ok");
-                Assert.True(Server.Store.Restriction(bId, aId).Snooze);
             }
         }
 

@@ -151,5 +151,21 @@ namespace DaldaRex.Tests
             app.Shows("entry \"First Name\": \"Zoe\"");
             app.Shows("picker \"Gender\": \"Male\"");
         }
+
+        [Fact]
+        public void AnUploadedPhotoUrl_ShowsAsThePictureOnTheMenuPages()
+        {
+            var email = Server.NewUser();
+            var photo = Server.Url + "/UploadProfiles/ann.png";
+            UserOf(email).ProfileImg = photo;
+            using var app = new AppSession();
+            app.SignIn(email);
+            foreach (var page in new[] { "My Favs", "My Surveys", "Help" })
+            {
+                app.Do("menu");
+                app.Do("tap " + page);
+                app.Shows("image " + photo);
+            }
+        }
     }
 }

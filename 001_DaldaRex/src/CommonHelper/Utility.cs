@@ -82,6 +82,20 @@ namespace DaldaRex.CommonHelper
         }
 
         /// <summary>
+        /// A profile picture by DashboardViewModel.GetProfileImage's rule: a value containing
+        /// "UploadProfiles" is an image URL, unless it equals NoProfileURL (the default picture);
+        /// any other non-empty value is base64 image data; null or empty gives the default.
+        /// </summary>
+        public static ImageSource ProfileImage(string profileImage)
+        {
+            if (string.IsNullOrEmpty(profileImage) || profileImage == Constants.NoProfileURL)
+                return Constants.DEFAULTPROFILE;
+            if (profileImage.Contains("UploadProfiles"))
+                return profileImage;
+            return ConvertBase64toImage(profileImage);
+        }
+
+        /// <summary>
         /// Despite its name, this returns true when the value has non-whitespace content.
         /// </summary>
         public static bool IsEmpty(string value)

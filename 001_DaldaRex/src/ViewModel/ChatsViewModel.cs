@@ -18,7 +18,7 @@ namespace DaldaRex.ViewModel
 {
     /// <summary>
     /// Backs ChatView: the chat with ChatView.searchUser, sent through the server and the hub and
-    /// received live, with report, block and snooze.
+    /// received live, with report and block.
     /// </summary>
     public class ChatsViewModel : BaseChatsViewModel
     {
@@ -86,7 +86,7 @@ namespace DaldaRex.ViewModel
                 if (result.ResponseCode == Resource.SUCCESS_CODE)
                 {
                     ChatUserName = result.userChatProfile.FirstName + " " + result.userChatProfile.LastName;
-                    ChatUserPro = MessagesViewModel.ProfileImage(result.userChatProfile.ProfileImg);
+                    ChatUserPro = Utility.ProfileImage(result.userChatProfile.ProfileImg);
                 }
             }
             catch (Exception ex)
@@ -358,32 +358,6 @@ namespace DaldaRex.ViewModel
                 }));
             }
         }
-
-        /// <summary>
-        /// Snoozes the user: the server stops pushing this user's messages.
-        /// </summary>
-        public Command SnoozeCommand
-        {
-            get
-            {
-                return snoozeCommand ?? (snoozeCommand = new Command(async () =>
-                {
-                    try
-                    {
-                        IsMenuBarPopup = false;
-                        var response = await Post(new RestrictRequest { SignUserId = SignId, ReceiverUserId = chatUser.MobUserId, Snooze = true }, ApiURL.MarkSnoozeIgnoreUser);
-                        if (response.ResponseCode == Resource.SUCCESS_CODE)
-                        {
-                            await Application.Current.MainPage.DisplayAlert(Resource.ALERT, response.ResponseMessage, Resource.CANCEL);
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        Utility.GlobalError(ex);
-                    }
-                }));
-            }
-        }
         #endregion
 
         #region PRIVATE FIELDS
@@ -394,7 +368,6 @@ namespace DaldaRex.ViewModel
         private Command ellipsisCommand;
         private Command flagChatCommand;
         private Command blockCommand;
-        private Command snoozeCommand;
         #endregion
     }
 }

@@ -47,8 +47,7 @@ namespace DaldaRex.ViewModel
             }
             SignId = signInfo.Id;
             HeaderLogo = Constants.HEADERLOGO;
-            UserPicture = Utility.IsEmpty(signInfo.ProfileImg) && !signInfo.ProfileImg.Contains("UploadProfiles")
-                ? Utility.ConvertBase64toImage(signInfo.ProfileImg) : Constants.DEFAULTPROFILE;
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
             UserLists = new ObservableCollection<UserListModel>();
             if (SignalRService.hubConnection != null)
             {
@@ -208,8 +207,7 @@ namespace DaldaRex.ViewModel
                         foreach (var item in result.UsersModel)
                         {
                             item.IsSelect = selectedIds.Contains(item.MobUserId);
-                            item.ProfilePic = Utility.IsEmpty(item.ProfileImg) && !item.ProfileImg.Contains("UploadProfiles")
-                                ? Utility.ConvertBase64toImage(item.ProfileImg) : Constants.DEFAULTPROFILE;
+                            item.ProfilePic = Utility.ProfileImage(item.ProfileImg);
                             item.SelectUserCommand = SelectUserCommand;
                             UserLists.Add(item);
                         }

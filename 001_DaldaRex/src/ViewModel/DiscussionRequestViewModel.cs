@@ -45,8 +45,7 @@ namespace DaldaRex.ViewModel
                 isHeader = true;
             }
             HeaderLogo = Constants.HEADERLOGO;
-            UserPicture = Utility.IsEmpty(signInfo.ProfileImg) && !signInfo.ProfileImg.Contains("UploadProfiles")
-                ? Utility.ConvertBase64toImage(signInfo.ProfileImg) : Constants.DEFAULTPROFILE;
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
             if (SignalRService.hubConnection != null)
             {
                 if (SignalRService.hubConnection.State != HubConnectionState.Connected)

@@ -20,8 +20,7 @@ namespace DaldaRex.ViewModel
         {
             HeaderLogo = Constants.HEADERLOGO;
             var profileImg = new SignInRepository().GetSignInDetail()?.ProfileImg;
-            UserPicture = Utility.IsEmpty(profileImg) && !profileImg.Contains("UploadProfiles")
-                ? Utility.ConvertBase64toImage(profileImg) : Constants.DEFAULTPROFILE;
+            UserPicture = Utility.ProfileImage(profileImg);
         }
 
         public ImageSource UserPicture

@@ -41,8 +41,7 @@ namespace DaldaRex.ViewModel
                 isHeader = true;
             }
             HeaderLogo = Constants.HEADERLOGO;
-            UserPicture = Utility.IsEmpty(signInfo.ProfileImg) && !signInfo.ProfileImg.Contains("UploadProfiles")
-                ? Utility.ConvertBase64toImage(signInfo.ProfileImg) : Constants.DEFAULTPROFILE;
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
         }
 
         #region "Properties"

@@ -38,26 +38,13 @@ namespace DaldaRex.ViewModel
                 token = signInfo.Token;
                 isHeader = true;
             }
-            UserPicture = ProfileImage(signInfo.ProfileImg);
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
             // Only the newest list is refreshed when a chat message is pushed.
             Utility.GetRefreshList -= refreshList;
             refreshList = () => Device.BeginInvokeOnMainThread(() => GetChatHistory(signInfo.Id));
             Utility.GetRefreshList += refreshList;
         }
         #endregion
-
-        /// <summary>
-        /// A profile picture as the server gives it: an uploaded picture's URL, base64 data, or
-        /// nothing (the default picture).
-        /// </summary>
-        public static ImageSource ProfileImage(string profileImage)
-        {
-            if (string.IsNullOrEmpty(profileImage) || profileImage == Constants.NoProfileURL)
-                return Constants.DEFAULTPROFILE;
-            if (profileImage.StartsWith("http"))
-                return profileImage;
-            return Utility.ConvertBase64toImage(profileImage);
-        }
 
         public async void GetChatHistory(string userId)
         {
@@ -75,7 +62,7 @@ namespace DaldaRex.ViewModel
                         ChatHistories.Add(new ChatHistoryModel
                         {
                             MsgGroupId = item.MsgGroupId, ChatText = item.ChatText, SenderId = item.SenderId, ReceiverId = item.ReceiverId, FullName = item.FullName,
-                            ProfileImg = ProfileImage(item.ProfileImg), ChatTime = item.ChatTime.ToString("MMM dd, hh:mm tt"),
+                            ProfileImg = Utility.ProfileImage(item.ProfileImg), ChatTime = item.ChatTime.ToString("MMM dd, hh:mm tt"),
                             Favorite = item.FavEnable == 1 ? Constants.FEVORITE : Constants.NONFEVORITE,
                             ChatTextAttribute = item.ChatCount > 0 ? FontAttributes.Bold : FontAttributes.None,
                             ChatTextColor = item.ChatCount > 0 ? Color.Black : Color.Gray,

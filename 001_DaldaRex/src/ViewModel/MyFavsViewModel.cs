@@ -17,8 +17,7 @@ namespace DaldaRex.ViewModel
 
         public MyFavsViewModel()
         {
-            UserPicture = Utility.IsEmpty(signInfo.ProfileImg) && !signInfo.ProfileImg.Contains("UploadProfiles")
-                ? Utility.ConvertBase64toImage(signInfo.ProfileImg) : Constants.DEFAULTPROFILE;
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
         }
 
         /// <summary>

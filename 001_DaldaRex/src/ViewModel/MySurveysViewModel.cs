@@ -39,13 +39,7 @@ namespace DaldaRex.ViewModel
                 isHeader = true;
             }
             HeaderLogo = Constants.HEADERLOGO;
-            var profileImg = signInfo.ProfileImg;
-            if (string.IsNullOrEmpty(profileImg) || profileImg == Constants.NoProfileURL)
-                UserPicture = Constants.DEFAULTPROFILE;
-            else if (profileImg.Contains("UploadProfiles"))
-                UserPicture = profileImg;
-            else
-                UserPicture = Utility.ConvertBase64toImage(profileImg);
+            UserPicture = Utility.ProfileImage(signInfo.ProfileImg);
             GetMySurveys();
         }
 

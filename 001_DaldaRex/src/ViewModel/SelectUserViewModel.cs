@@ -63,7 +63,7 @@ namespace DaldaRex.ViewModel
             {
                 foreach (var x in result.UsersModel)
                 {
-                    users.Add(new SearchUserModel { MobUserId = x.MobUserId, FirstName = x.FirstName, LastName = x.LastName, ProfileImg = MessagesViewModel.ProfileImage(x.ProfileImg), Favorite = x.FavEnable == 1 ? Constants.FEVORITE : Constants.NONFEVORITE, FavoriteCommand = (Command)FavoriteCommand, UserTapCommand = (Command)UserTapCommand });
+                    users.Add(new SearchUserModel { MobUserId = x.MobUserId, FirstName = x.FirstName, LastName = x.LastName, ProfileImg = Utility.ProfileImage(x.ProfileImg), Favorite = x.FavEnable == 1 ? Constants.FEVORITE : Constants.NONFEVORITE, FavoriteCommand = (Command)FavoriteCommand, UserTapCommand = (Command)UserTapCommand });
                 }
             }
             return users;

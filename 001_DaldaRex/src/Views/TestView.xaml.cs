@@ -1,8 +1,5 @@
 using System;
-using DaldaRex.CommonHelper;
 using DaldaRex.Models;
-using DaldaRex.Repository;
-using DaldaRex.Resources;
 using DaldaRex.ViewModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -44,44 +41,12 @@ namespace DaldaRex.Views
         }
 
         /// <summary>
-        /// A binary or quatro answer tap (parameter 1 to 4): stored like EditCommand stores a list answer, then next or submit.
+        /// A binary or quatro answer tap (parameter 1 to 4) is handed to EditCommand as that answer.
         /// </summary>
         void Answer_Tapped(object sender, EventArgs e)
         {
-            try
-            {
-                if (!tVM.IsProcessStart)
-                {
-                    tVM.IsProcessStart = true;
-                    if (tVM.IsSkip)
-                    {
-                        int[] answerIds = { tVM.TestQAModel.AnswerIdOne, tVM.TestQAModel.AnswerIdTwo, tVM.TestQAModel.AnswerIdThird, tVM.TestQAModel.AnswerIdFour };
-                        tVM.InsertUpdateTestSummary(new TestSummaryDetails
-                        {
-                            QId = TestViewModel.SelectQuesAnsId,
-                            AnsId = answerIds[Convert.ToInt32(((TappedEventArgs)e).Parameter) - 1],
-                            UserId = new SignInRepository().GetSignInDetail().Id,
-                            DateTime = DateTime.Now.ToString(Resource.yyyymmdd),
-                            IsAnswer = true
-                        });
-                    }
-                    iCount++;
-                    if (tVM.count > iCount)
-                    {
-                        tVM.DisplayQAByIndex(iCount);
-                    }
-                    else
-                    {
-                        tVM.SubmitTestSummaryDetails();
-                    }
-                    tVM.IsProcessStart = false;
-                }
-            }
-            catch (Exception ex)
-            {
-                Utility.GlobalError(ex);
-                tVM.IsProcessStart = false;
-            }
+            int[] answerIds = { tVM.TestQAModel.AnswerIdOne, tVM.TestQAModel.AnswerIdTwo, tVM.TestQAModel.AnswerIdThird, tVM.TestQAModel.AnswerIdFour };
+            tVM.EditCommand.Execute(new TestQuestionAnsModel { Id = answerIds[Convert.ToInt32(((TappedEventArgs)e).Parameter) - 1] });
         }
     }
 }

@@ -1,4 +1,3 @@
-// Android side of IAppVersionAndBuild: the package's versionName and versionCode.
 using Android.App;
 using Android.Content.PM;
 using DaldaRex.CommonHelper;
@@ -7,6 +6,9 @@ using DaldaRex.Droid.Dependencies;
 [assembly: Xamarin.Forms.Dependency(typeof(AppVersionAndBuild))]
 namespace DaldaRex.Droid.Dependencies
 {
+    /// <summary>
+    /// Android side of IAppVersionAndBuild: the package's versionName and versionCode.
+    /// </summary>
     public class AppVersionAndBuild : IAppVersionAndBuild
     {
         static PackageInfo PackageInfo => Application.Context.PackageManager.GetPackageInfo(Application.Context.PackageName, 0);

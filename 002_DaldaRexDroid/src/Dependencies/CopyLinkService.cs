@@ -1,4 +1,3 @@
-// Android side of ICopyLinkService: puts the text on the clipboard and says so in a toast.
 using Android.App;
 using Android.Content;
 using Android.Widget;
@@ -9,6 +8,9 @@ using Java.Interop;
 [assembly: Xamarin.Forms.Dependency(typeof(CopyLinkService))]
 namespace DaldaRex.Droid.Dependencies
 {
+    /// <summary>
+    /// Android side of ICopyLinkService: puts the text on the clipboard and says so in a toast.
+    /// </summary>
     public class CopyLinkService : ICopyLinkService
     {
         void ICopyLinkService.CopyToLink(string text)

@@ -1,4 +1,3 @@
-// Android side of IPhotoPickerService: opens the gallery; MainActivity.OnActivityResult completes the returned task.
 using System.IO;
 using System.Threading.Tasks;
 using Android.Content;
@@ -8,6 +7,10 @@ using DaldaRex.Droid.Dependencies;
 [assembly: Xamarin.Forms.Dependency(typeof(PhotoPickerService))]
 namespace DaldaRex.Droid.Dependencies
 {
+    /// <summary>
+    /// Android side of IPhotoPickerService: opens the gallery; MainActivity.OnActivityResult completes
+    /// the returned task.
+    /// </summary>
     public class PhotoPickerService : IPhotoPickerService
     {
         Task<Stream> IPhotoPickerService.GetImageStreamAsync()

@@ -1,4 +1,3 @@
-// Android side of ISQLite: a sqlite-net connection on DaldaRex.db3 in the app's files folder.
 using System.IO;
 using DaldaRex.CommonHelper;
 using DaldaRex.Droid.Dependencies;
@@ -7,6 +6,9 @@ using SQLite;
 [assembly: Xamarin.Forms.Dependency(typeof(SQLiteAndroid))]
 namespace DaldaRex.Droid.Dependencies
 {
+    /// <summary>
+    /// Android side of ISQLite: a sqlite-net connection on DaldaRex.db3 in the app's files folder.
+    /// </summary>
     public class SQLiteAndroid : ISQLite
     {
         SQLiteConnection ISQLite.GetConnection()

@@ -1,4 +1,3 @@
-// Android side of ITwitterShare: sends the text and link to the named app, or says in a toast that it is not installed.
 using System;
 using System.Threading.Tasks;
 using Android.App;
@@ -10,6 +9,10 @@ using DaldaRex.Droid.Dependencies;
 [assembly: Xamarin.Forms.Dependency(typeof(TwitterShare))]
 namespace DaldaRex.Droid.Dependencies
 {
+    /// <summary>
+    /// Android side of ITwitterShare: sends the text and link to the named app, or says in a toast that
+    /// it is not installed.
+    /// </summary>
     public class TwitterShare : ITwitterShare
     {
         Task<string> ITwitterShare.ShareContentOnSocialSites(string SetPackages, string spreadText, Uri uri)

@@ -1,4 +1,3 @@
-// Reads a picked picture, turns it upright, shrinks it to at most 100 px and hands the JPEG to the pages and to the picker's caller.
 using System;
 using System.IO;
 using Android.Content;
@@ -8,6 +7,10 @@ using DaldaRex.CommonHelper;
 
 namespace DaldaRex.Droid.Helpers
 {
+    /// <summary>
+    /// Reads a picked picture, turns it upright, shrinks it to at most 100 px and hands the JPEG to the
+    /// pages and to the picker's caller.
+    /// </summary>
     public class BitmapWorkerTask : AsyncTask<int, int, byte[]>
     {
         const int MaxWidthHeight = 100;
