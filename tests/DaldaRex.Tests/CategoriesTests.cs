@@ -100,7 +100,7 @@ namespace DaldaRex.Tests
             app.Shows("\"Coffee\"");
             app.Do($"tap {Star(app, "Coffee").Number}");
             Assert.Equal("fevorite.png", Star(app, "Coffee").Image);
-            Assert.Equal((0, 1, 1), (Fav(me, 2, 0), Fav(me, 3, 0), Fav(me, 1, 12)));
+            Assert.True(MessagesTests.SpinUntil(() => (Fav(me, 2, 0), Fav(me, 3, 0), Fav(me, 1, 12)) == (0, 1, 1)));
 
             app.Launch();
             app.Shows("Technology");

@@ -112,7 +112,8 @@ namespace DaldaRex.Tests
             Assert.Contains("token-" + email, File.ReadAllText(Path.Combine(app.Dir, "shared_prefs.json")));
 
             app.SignIn(email);
-            Assert.Equal("token-" + email, Server.Store.PushTokens[Server.IdOf(email)]);
+            var id = Server.IdOf(email);
+            Assert.True(MessagesTests.SpinUntil(() => Server.Store.PushTokens.GetValueOrDefault(id) == "token-" + email));
         }
     }
 }

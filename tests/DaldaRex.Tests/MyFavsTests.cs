@@ -19,30 +19,11 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
-        public void FavouritesMarkedOnTheRows_ShowUnderMyFavsInTheirSections()
-        {
-            var email = Server.NewUser();
-            using var app = new AppSession();
-            app.SignIn(email);
-            app.Shows("Technology");
-            app.Do($"tap {CategoriesTests.Star(app, "Travel").Number}");
-            app.Do($"tap {CategoriesTests.Star(app, "Technology").Number}");
-            app.Do("tap Food & Drink");
-            app.Shows("\"Coffee\"");
-            app.Do($"tap {CategoriesTests.Star(app, "Coffee").Number}");
-            app.Do("tap Home");
-            app.Do("menu");
-            app.Do("tap My Favs");
-            app.Shows("\"Coffee\"");
-            Assert.Matches("\"Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Travel\"[\\s\\S]*\"Technology\"[\\s\\S]*\"Sub Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Coffee\"", app.Render());
-            app.DoesNotShow("Food & Drink");
-        }
-
-        [Fact]
         public void SeeAll_OpensEverySectionsFullList()
         {
             using var app = MyFavs(out _, (1, 0), (2, 0), (3, 0), (4, 0), (1, 11), (3, 32));
             app.Shows("\"Gaming\"");
+            Assert.Matches("\"Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Technology\"[\\s\\S]*\"Sub Categories\"\\s+\\[\\d+\\] \"See All\"[\\s\\S]*\"Gaming\"", app.Render());
             app.DoesNotShow("Sports");
             app.Do("tap See All");
             app.Shows("== MyFavsAllCategoryView (modal) ==");

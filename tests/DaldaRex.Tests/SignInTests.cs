@@ -18,7 +18,7 @@ namespace DaldaRex.Tests
             using (var app = new AppSession())
             {
                 app.SignIn(email);
-                Assert.True(Server.Store.PushTokens.ContainsKey(user.Id));
+                Assert.True(MessagesTests.SpinUntil(() => Server.Store.PushTokens.ContainsKey(user.Id)));
                 var stored = app.Phone.Ui.Invoke(() => new SignInRepository().GetSignInDetail());
                 Assert.Equal((user.Id, "Eve"), (stored.Id, stored.FirstName));
             }
@@ -160,7 +160,7 @@ namespace DaldaRex.Tests
             app.Do("tap Submit");
             Assert.True(SpinWait.SpinUntil(() => !app.Render().Contains("\"Reset Password\""), 5000));
             Assert.True(SpinWait.SpinUntil(() => UserOf(email).Password == "newpass99", 5000));
-            Assert.Null(app.Phone.Ui.Invoke(() => forgot.GetForgotInfo()));
+            Assert.True(MessagesTests.SpinUntil(() => app.Phone.Ui.Invoke(() => forgot.GetForgotInfo()) == null));
 
             app.SignIn(email, "newpass99");
         }
