@@ -29,6 +29,7 @@ namespace DaldaRex.Tests
             app.Shows("== MyFavsAllCategoryView (modal) ==");
             app.Shows("Sports");
             app.Do("tap Back");
+            app.Shows("\"Gaming\"");
             app.Do($"tap {app.Line("Sub Categories") + 1}");
             app.Shows("== MyFavsAllSubCategoryView (modal) ==");
             app.Shows("Gaming");
@@ -64,6 +65,7 @@ namespace DaldaRex.Tests
             app.Shows("== MyFavsAllCategoryView (modal) ==");
             app.Do("tap Back");
             app.Shows("== MenuMaster > MyFavsView ==");
+            app.Shows("\"Coffee\"");
             app.Do($"tap {app.Line("Sub Categories") + 1}");
             app.Shows("== MyFavsAllSubCategoryView (modal) ==");
             app.Do("tap home");
