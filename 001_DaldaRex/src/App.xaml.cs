@@ -75,10 +75,10 @@ namespace DaldaRex
 
                         versionNumber = DependencyService.Get<IAppVersionAndBuild>().GetVersionNumber();
                         buildNumber = DependencyService.Get<IAppVersionAndBuild>().GetBuildNumber();
-                        // Both strings are parsed as decimals, so a value with a second dot or
-                        // other text throws and ends in GlobalError with no redirect. A newer
-                        // version redirects whatever the build number is.
-                        if (decimal.Parse(data.DeviceVersion.VersionNumber) > decimal.Parse(versionNumber))
+                        // Versions compare part by part (1.10 is above 1.9), build numbers as
+                        // invariant decimals; other text throws and ends in GlobalError with no
+                        // redirect. A newer version redirects whatever the build number is.
+                        if (Version.Parse(data.DeviceVersion.VersionNumber) > Version.Parse(versionNumber))
                         {
                             NavigateDeviceVersion(data.DeviceVersion.AppUrl);
                         }
@@ -87,8 +87,8 @@ namespace DaldaRex
                             switch (Device.RuntimePlatform)
                             {
                                 case Device.Android:
-                                    if (decimal.Parse(data.DeviceVersion.BuildNumber)
-                                        > decimal.Parse(buildNumber))
+                                    if (decimal.Parse(data.DeviceVersion.BuildNumber, System.Globalization.CultureInfo.InvariantCulture)
+                                        > decimal.Parse(buildNumber, System.Globalization.CultureInfo.InvariantCulture))
                                     {
                                         NavigateDeviceVersion(data.DeviceVersion.AppUrl);
                                     }

@@ -215,8 +215,8 @@ namespace DaldaRex.Droid
             base.OnActivityResult(requestCode, resultCode, intent);
             if (requestCode == PickImageId)
             {
-                // The else branch also runs when the result is Ok but the intent is null. An Ok
-                // intent with null Data completes nothing, so the awaiting caller keeps waiting.
+                // The null result also goes out when the result is Ok but the intent or its Data is
+                // null, so the awaiting caller never keeps waiting.
                 if ((resultCode == Result.Ok) && (intent != null))
                 {
                     if (intent.Data != null)
@@ -229,6 +229,10 @@ namespace DaldaRex.Droid
                         BitmapWorkerTask bm = new BitmapWorkerTask(ContentResolver, uri);
                         BitmapWorkerTask task = bm;
                         task.Execute(rotate);
+                    }
+                    else
+                    {
+                        PickImageTaskCompletionSource.SetResult(null);
                     }
                 }
                 else
@@ -260,6 +264,7 @@ namespace DaldaRex.Droid
                 // Returns -1 when the uri does not map to exactly one row.
                 if (cursor.Count != 1)
                 {
+                    cursor.Close();
                     return -1;
                 }
                 cursor.MoveToFirst();
@@ -268,9 +273,10 @@ namespace DaldaRex.Droid
             {
                 System.Console.WriteLine(e.StackTrace);
             }
-            // The cursor is never closed. If Query threw, cursor is null and the method returns
-            // -1.
-            return cursor == null ? -1 : cursor.GetInt(0);
+            // If Query threw, cursor is null and the method returns -1.
+            int orientation = cursor == null ? -1 : cursor.GetInt(0);
+            cursor?.Close();
+            return orientation;
         }
 
         /// <summary>

@@ -35,9 +35,9 @@ namespace DaldaRex.Droid
         /// <param name="token"></param>
         void SendRegistrationToServer(string token)
         {
-            // The literal "DeviceType" is passed as the device type, and the token is saved as
-            // FcmToken through MainActivity's event handler.
-            DependencyService.Get<ISaveDeviceInformation>().SaveDeviceInformation("DeviceType", token);
+            // The platform is saved as the device type, and the token as FcmToken, through
+            // MainActivity's event handler.
+            DependencyService.Get<ISaveDeviceInformation>().SaveDeviceInformation(Device.Android, token);
         }
     }
 
@@ -67,8 +67,8 @@ namespace DaldaRex.Droid
 
                 IDictionary<string, string> data = message.Data;
 
-                // At least two data keys are required. SendNotification uses the second key's
-                // value as the body text.
+                // At least two data keys are required. SendNotification shows the Body value as
+                // the text.
                 if (data.Keys.Count > 1)
                 {
                     Utility.NotificationType = message.Data["NotificationType"];
@@ -187,7 +187,7 @@ namespace DaldaRex.Droid
                 var notificationBuilder = new Android.Support.V4.App.NotificationCompat.Builder(this, MainActivity.CHANNEL_ID)
                     .SetSmallIcon(Resource.Drawable.logo)
                     .SetContentTitle(messageTitle)
-                    .SetContentText(data[data.Keys.ElementAtOrDefault(1)])
+                    .SetContentText(data["Body"])
                     .SetAutoCancel(true)
                     .SetContentIntent(pendingIntent);
 

@@ -82,6 +82,7 @@ namespace Android.Database
         int Count { get; }
         bool MoveToFirst();
         int GetInt(int columnIndex);
+        void Close();
     }
 
     sealed class Cursor : ICursor
@@ -102,6 +103,9 @@ namespace Android.Database
         public int GetInt(int columnIndex) => position >= 0 && position < rows.Count
             ? Convert.ToInt32(rows[position][columnIndex])
             : throw new IndexOutOfRangeException($"Index {position} requested, with a size of {rows.Count}");
+
+        // A closed cursor has no current row.
+        public void Close() => position = -1;
     }
 }
 

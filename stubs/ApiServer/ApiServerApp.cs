@@ -151,6 +151,7 @@ public static class ApiServerApp
             var u = ByEmail(f.EmailId);
             if (u == null) return R(NoRecord, "No account uses this e-mail address.");
             if (string.IsNullOrWhiteSpace(f.OTP)) return R(Invalid, "The verification code is missing.");
+            s.ResetCodes[u.Id] = f.OTP;
             Console.WriteLine($"MAIL to {u.EmailId}: code {f.OTP}");
             return R(OK, $"A verification code has been sent to {u.EmailId}.");
         });
@@ -158,8 +159,9 @@ public static class ApiServerApp
         {
             var u = ByEmail(f.EmailId);
             if (u == null) return R(NoRecord, "No account uses this e-mail address.");
+            if (string.IsNullOrEmpty(f.OTP) || s.ResetCodes.GetValueOrDefault(u.Id) != f.OTP) return R(Invalid, "The verification code is not valid.");
             if (string.IsNullOrEmpty(f.Password)) return R(Invalid, "Enter a new password.");
-            u.Password = f.Password; u.ModifiedOn = DateTime.Now;
+            u.Password = f.Password; u.ModifiedOn = DateTime.Now; s.ResetCodes.Remove(u.Id);
             return R(OK, "Your password has been changed. Please sign in.");
         });
         Get("Profile/GetUserProfile/{userId?}", c =>
@@ -168,7 +170,7 @@ public static class ApiServerApp
             if (u == null) return new { Dob = DateTime.MinValue, Gender = "", Responses = R(NoRecord, "User not found.") };
             return new
             {
-                MobUserId = u.Id, u.FirstName, u.LastName, u.Dob, Gender = u.Gender ?? "", u.PhoneNo, u.Address, u.ProfileImg, Email = u.EmailId,
+                MobUserId = u.Id, u.FirstName, u.LastName, u.Dob, u.Gender, u.PhoneNo, u.Address, u.ProfileImg, Email = u.EmailId,
                 u.ModifiedOn, CreatedOn = (DateTime?)u.CreatedOn, u.ProfileType, Disabled = 0, u.ZipCode, Responses = R(OK, "Success")
             };
         });

@@ -103,7 +103,7 @@ public class Store
     public static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web) { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
     public Seed Seed;
     public List<User> Users = new();
-    public Dictionary<string, string> Tokens = new(), PushTokens = new();
+    public Dictionary<string, string> Tokens = new(), PushTokens = new(), ResetCodes = new();
     public List<(string User, int CatId, int SubCatId)> Favs = new();
     public List<TestAnswer> Answers = new();
     public List<MsgGroup> Groups = new();

@@ -27,12 +27,14 @@ namespace DaldaRex.Tests
             app.Shows("opened: mailto:support@example.com");
         }
 
-        [Fact]
-        public void NewVersion_OnTheServerShowsTheUpdatePage_WhoseUpdateOpensTheStore()
+        [Theory]
+        [InlineData("2.0")]
+        [InlineData("1.0.1")]
+        public void NewVersion_OnTheServerShowsTheUpdatePage_WhoseUpdateOpensTheStore(string newer)
         {
             var android = Server.Store.Seed.Versions.Find(v => v.Platform == "Android");
             var number = android.VersionNumber;
-            android.VersionNumber = "2.0";
+            android.VersionNumber = newer;
             try
             {
                 using var app = new AppSession();
@@ -54,7 +56,7 @@ namespace DaldaRex.Tests
             using var app = new AppSession();
             app.SignIn(me);
             Server.Post("MyMessages/GroupChat", new { RequestId = other, ResponseId = Server.IdOf(me), Text = "hello there", IsEnable = true });
-            Push(app, ("NotificationType", "1"), ("Body", "hello there"), ("UserId", other), ("title", "Ola Sender"));
+            Push(app, ("NotificationType", "1"), ("UserId", other), ("title", "Ola Sender"), ("Body", "hello there"));
             app.Shows("(1) Ola Sender: hello there");
             app.Do("menu");
             Assert.Matches(@"My Messages[\s\S]*?""1""", app.Render());

@@ -153,6 +153,20 @@ namespace DaldaRex.Tests
         }
 
         [Fact]
+        public void Profile_OfAUserWithNoGender_StillLoadsThePhoto()
+        {
+            var email = Server.NewUser("Noa", "Blank");
+            var photo = Server.Url + "/UploadProfiles/noa.png";
+            (UserOf(email).Gender, UserOf(email).ProfileImg) = (null, photo);
+            using var app = new AppSession();
+            app.SignIn(email);
+            app.Do("menu");
+            app.Do("tap My Profile");
+            app.Shows("entry \"First Name\": \"Noa\"");
+            app.Shows("image " + photo);
+        }
+
+        [Fact]
         public void AnUploadedPhotoUrl_ShowsAsThePictureOnTheMenuPages()
         {
             var email = Server.NewUser();

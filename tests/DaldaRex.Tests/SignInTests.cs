@@ -95,6 +95,10 @@ namespace DaldaRex.Tests
             app.Do("tap Continue as Guest");
             app.Do("tap Create");
             app.Shows(Resource.AGE_MINIMUM_18);
+            app.Do($"date {app.Line("date 2")} {DateTime.Today.AddYears(-18).AddDays(1):yyyy-MM-dd}");
+            app.DoesNotShow(Resource.AGE_MINIMUM_18);
+            app.Do("tap Create");
+            app.Shows(Resource.AGE_MINIMUM_18);
             app.Do($"date {app.Line("date 2")} 1990-05-01");
             app.DoesNotShow(Resource.AGE_MINIMUM_18);
             app.Do("tap Create");

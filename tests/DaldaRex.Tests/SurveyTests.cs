@@ -1,4 +1,7 @@
 using DaldaRex.CommonHelper;
+using DaldaRex.ViewModel;
+using DaldaRex.Views;
+using Xamarin.Forms;
 using Xunit;
 
 namespace DaldaRex.Tests
@@ -60,6 +63,26 @@ namespace DaldaRex.Tests
             app.Shows("Dream Destinations");
             Assert.Equal("5003,5004,5007", Marked(id, 101));
             Assert.Contains(Server.Get("Surveys/GetMySurveys/" + id)["mySurveys"].AsArray(), s => (string)s["testName"] == "Breakfast Habits");
+        }
+
+        [Fact]
+        public void AnswerTappedTwiceOnTheLastQuestion_SubmitsOnce()
+        {
+            using var app = new AppSession();
+            SignedIn(app);
+            OpenTest(app, "Breakfast Habits", "1.How often");
+            for (var i = 0; i < 3; i++)
+                app.Do("tap Skip");
+            app.Shows("4.When do you usually");
+            app.Phone.Ui.Invoke(() =>
+            {
+                var vm = (TestViewModel)Application.Current.MainPage.Navigation.ModalStack.Last().BindingContext;
+                vm.EditCommand.Execute(vm.GetAnswerList[0]);
+                vm.EditCommand.Execute(vm.GetAnswerList[0]);
+            });
+            app.Do("wait");
+            app.Shows("Thanks for taking Breakfast Habits!");
+            Assert.Single(app.Phone.Ui.Invoke(() => Application.Current.MainPage.Navigation.ModalStack.OfType<TestCompletionView>().ToList()));
         }
 
         [Fact]

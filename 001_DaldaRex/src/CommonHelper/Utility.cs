@@ -140,11 +140,10 @@ namespace DaldaRex.CommonHelper
 
         public static bool IsValidAge(string input)
         {
-            // DateTime.Parse throws on text it cannot parse. Only calendar years are compared, so
-            // a birthday later in this year still counts; for example, born in December 2006
-            // passes on 1 January 2024.
+            // DateTime.Parse throws on text it cannot parse. The eighteenth birthday must have
+            // come by today; for example, born in December 2006 fails on 1 January 2024.
             var birthdate = DateTime.Parse(input);
-            if (DateTime.Today.Year - birthdate.Year < 18)
+            if (birthdate.Date.AddYears(18) > DateTime.Today)
                 return false;
             return true;
         }

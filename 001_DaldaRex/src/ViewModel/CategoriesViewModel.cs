@@ -392,7 +392,7 @@ namespace DaldaRex.ViewModel
                             if (string.IsNullOrEmpty(SpreadText.Trim()))
                             {
                                 var spreads = await GetSpreads(DefId);
-                                spreadtext = spreads.SpreadText;
+                                spreadtext = spreads?.SpreadText;
                             }
                             else
                             {
@@ -450,8 +450,8 @@ namespace DaldaRex.ViewModel
                         ConsoleSpreadText = spreads.SpreadText;
                     }
                 }
-                // Returns null when the response is null or the code is not success. Callers that
-                // read SpreadText from it then throw, and that lands in their catch.
+                // Returns null when the response is null or the code is not success. Callers then
+                // share with no spread text.
                 return spreads;
             }
             catch (Exception ex)

@@ -383,7 +383,7 @@ namespace DaldaRex.ViewModel
                     }
                     else
                     {
-                        ForgotErrorMsg = json.ResponseMessage;
+                        ForgotErrorMsg = Resource.NO_CONNECTION;
                     }
                 }
                 catch (Exception ex)
@@ -447,7 +447,7 @@ namespace DaldaRex.ViewModel
             }
             if (!string.IsNullOrWhiteSpace(ResetPassword) && !string.IsNullOrWhiteSpace(ResetConfPassword))
             {
-                if (string.Compare(ResetPassword.Trim(), ResetConfPassword.Trim()) != 0)
+                if (string.CompareOrdinal(ResetPassword.Trim(), ResetConfPassword.Trim()) != 0)
                 {
                     ResetConfPasswordErrorMsg = Resource.PASSWORD_COMPARE;
                     IsVisibleResetConfPassword = true;
@@ -496,6 +496,7 @@ namespace DaldaRex.ViewModel
                 ResetPwdModel forgot = new ResetPwdModel
                 {
                     EmailId = emailid.Trim(),
+                    OTP = OTPCode,
                     Password = password.Trim()
                 };
                 var forgotJson = JsonConvert.SerializeObject(forgot);
@@ -611,7 +612,7 @@ namespace DaldaRex.ViewModel
                     Placemark placemark = placemarks?.FirstOrDefault();
                     if (placemark != null)
                     {
-                        zipcode = placemark.PostalCode;                      
+                        zipcode = placemark.PostalCode ?? string.Empty;
                         return zipcode;
                     }
                 }
@@ -751,7 +752,8 @@ namespace DaldaRex.ViewModel
                 }
                 else
                 {
-                    IsVisibleErrorMsg = false;                                      
+                    SignErrorMsg = json.ResponseMessage;
+                    IsVisibleErrorMsg = true;
                 }             
                 return isSuccess;
             }
@@ -829,7 +831,7 @@ namespace DaldaRex.ViewModel
         {
             get
             {
-                termsConditionCommand = new Command(() =>
+                termsConditionCommand = new Command(async () =>
                 {
                     try
                     {
@@ -837,7 +839,7 @@ namespace DaldaRex.ViewModel
                         {
                             IsProcessStart = true;
 
-                            Application.Current.MainPage.Navigation.PushModalAsync(new TermsConditionView("https://company.example/terms-of-use/"));
+                            await Application.Current.MainPage.Navigation.PushModalAsync(new TermsConditionView("https://company.example/terms-of-use/"));
                             IsProcessStart = false;
                         }
                     }

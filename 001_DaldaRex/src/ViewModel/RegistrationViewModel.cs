@@ -232,9 +232,9 @@ namespace DaldaRex.ViewModel
                 }
                 if (!string.IsNullOrWhiteSpace(Password) && !string.IsNullOrWhiteSpace(ConPassword))
                 {
-                    // string.Compare is a culture-sensitive comparison. A result of zero means the
-                    // passwords match.
-                    if (string.Compare(Password, ConPassword) != 0)
+                    // string.CompareOrdinal compares the characters exactly. A result of zero means
+                    // the passwords match.
+                    if (string.CompareOrdinal(Password, ConPassword) != 0)
                     {
                         ConfPasswordErrorMsg = Resource.PASSWORD_COMPARE;
                         IsVisibleConfPwdErrorMsg = true;
@@ -453,17 +453,16 @@ namespace DaldaRex.ViewModel
         {
             get
             {
-                termsConditionCommand = new Command(() =>
+                termsConditionCommand = new Command(async () =>
                 {
                     try
                     {
-                        // IsProcessStart is reset right after PushModalAsync is called without
-                        // awaiting it, so the guard only blocks calls that overlap within this
-                        // synchronous block.
+                        // IsProcessStart is reset once PushModalAsync has finished, so taps while the
+                        // page is being pushed are ignored.
                         if (!IsProcessStart)
                         {
                             IsProcessStart = true;
-                            Application.Current.MainPage.Navigation.PushModalAsync(new TermsConditionView("https://terms.example/terms-of-use/"));
+                            await Application.Current.MainPage.Navigation.PushModalAsync(new TermsConditionView("https://terms.example/terms-of-use/"));
                             IsProcessStart = false;
                         }
 

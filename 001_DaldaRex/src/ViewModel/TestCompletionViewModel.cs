@@ -176,7 +176,7 @@ namespace DaldaRex.ViewModel
                             if (string.IsNullOrEmpty(SpreadText.Trim()))
                             {
                                 var spreadResult = await GetSpreads(TestCompletionView.DefId);
-                                spreadtext = spreadResult.SpreadText;
+                                spreadtext = spreadResult?.SpreadText;
                             }
                             else
                             {

@@ -328,6 +328,7 @@ namespace DaldaRex.ViewModel
                 CheckSecImage = string.Empty;
                 CheckThirdImage = string.Empty;
                 CheckFourImage = string.Empty;
+                NoAnsErrorMsgVisible = false;
 
                 TestQAModel.Id = testQAResponse[index].Id;
                 TestViewModel.SelectQuesAnsId = TestQAModel.Id;
@@ -592,7 +593,7 @@ namespace DaldaRex.ViewModel
                                 if (string.IsNullOrEmpty(SpreadText.Trim()))
                                 {
                                     var spreads = await GetSpreads(TestView.DefId);
-                                    spreadtext = spreads.SpreadText;
+                                    spreadtext = spreads?.SpreadText;
                                 }
                                 else
                                     spreadtext = SpreadText;
@@ -869,7 +870,7 @@ namespace DaldaRex.ViewModel
         /// </summary>
         public void TapAnswerNavigateCommand()
         {
-            EditCommand = new Command<TestQuestionAnsModel>(e =>
+            EditCommand = new Command<TestQuestionAnsModel>(async e =>
             {
                 try
                 {
@@ -903,11 +904,11 @@ namespace DaldaRex.ViewModel
                             if (count > DaldaRex.Views.TestView.iCount)
                             {
                               
-                                 this.DisplayQAByIndex(DaldaRex.Views.TestView.iCount);
+                                 await this.DisplayQAByIndex(DaldaRex.Views.TestView.iCount);
                             }
                             else
                             {
-                              this.SubmitTestSummaryDetails();
+                              await this.SubmitTestSummaryDetails();
                             }
                             IsProcessStart = false;
                         }

@@ -358,6 +358,7 @@ namespace DaldaRex.ViewModels
             }
             catch (Exception ex)
             {                
+                IsBusy = false;
                 Utility.GlobalError(ex);
             }
             finally
@@ -393,7 +394,7 @@ namespace DaldaRex.ViewModels
                             // A blank SpreadText falls back to the spread text fetched from the
                             // server for DefId.
                             if (string.IsNullOrEmpty(SpreadText.Trim()))
-                                spreadtext = (await GetSpreads(DefId)).SpreadText;
+                                spreadtext = (await GetSpreads(DefId))?.SpreadText;
                             else
                                 spreadtext = SpreadText;
 

@@ -17,7 +17,6 @@ namespace DaldaRex.Views
 		{			
 			searchUser = userinfo;
 			InitializeComponent ();
-			ViewModel.ChatsViewModel.ScrollChatToEnd += ChatsViewModel_ScrollChatToEnd;
 		}
 		private void ChatsViewModel_ScrollChatToEnd(MessageModel messageModel)
 		{
@@ -30,6 +29,7 @@ namespace DaldaRex.Views
 		protected override void OnAppearing()
 		{
 			base.OnAppearing();
+			ViewModel.ChatsViewModel.ScrollChatToEnd += ChatsViewModel_ScrollChatToEnd;
 			Utility.IsBackground = false;
 			Utility.IsAppeare = true;
 		}
@@ -37,6 +37,7 @@ namespace DaldaRex.Views
 		protected override void OnDisappearing()
 		{
 			base.OnDisappearing();
+			ViewModel.ChatsViewModel.ScrollChatToEnd -= ChatsViewModel_ScrollChatToEnd;
 			Utility.IsBackground = true;
 			Utility.IsAppeare = false;
 			Utility.UserResponseId = string.Empty;

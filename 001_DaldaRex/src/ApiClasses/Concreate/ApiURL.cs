@@ -5,7 +5,7 @@ namespace DaldaRex.ApiClasses.Concreate
         public ApiURL()
         {
         }
-        public static readonly string BaseIPAddress = System.Environment.GetEnvironmentVariable("DALDAREX_API_URL") ?? "http://api.service-host.example:84";
+        public static readonly string BaseIPAddress = System.Environment.GetEnvironmentVariable("DALDAREX_API_URL") ?? "https://api.service-host.example:84";
         public static readonly string BaseUrl = BaseIPAddress + "/api/";
         public static readonly string GetCategories = "Home/GetCategories/";
         public static readonly string GetSubCategoriesById = "Category/GetSubCategoriesByCatId/";

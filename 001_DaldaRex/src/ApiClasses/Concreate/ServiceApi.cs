@@ -110,7 +110,10 @@ namespace DaldaRex.ApiClasses.Concreate
                     string url = ApiURL.BaseUrl + string.Format(strMethod);
                     var authToken = token;
 
-                    httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
+                    if (isHeader)
+                    {
+                        httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
+                    }
                     var response = await httpClient.GetAsync(new Uri(url));
                     var result = await response.Content.ReadAsStringAsync();
                     if (response.IsSuccessStatusCode)
