@@ -176,14 +176,13 @@ namespace DaldaRex.Droid
         /// </summary>
         public void GetAllDeviceInformation()
         {
-            // IsEmpty is tested on the stored value before copying it into Utility. Its exact
-            // meaning decides which values get copied, and that meaning is not shown.
-            if (Utility.IsEmpty(sharedPreferences.GetString("FcmToken", string.Empty)))
+            // Only a stored value with text is copied into Utility.
+            if (Utility.HasText(sharedPreferences.GetString("FcmToken", string.Empty)))
             {
                 Utility.FCMToken = sharedPreferences.GetString("FcmToken", string.Empty);
             }
 
-            if (Utility.IsEmpty(sharedPreferences.GetString("DeviceType", string.Empty)))
+            if (Utility.HasText(sharedPreferences.GetString("DeviceType", string.Empty)))
             {
                 Utility.DeviceType = sharedPreferences.GetString("DeviceType", string.Empty);
             }

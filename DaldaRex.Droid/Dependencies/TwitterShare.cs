@@ -15,12 +15,12 @@ namespace DaldaRex.Droid.Dependencies
     /// </summary>
     public class TwitterShare : ITwitterShare
     {
-        Task<string> ITwitterShare.ShareContentOnSocialSites(string SetPackages, string spreadText, Uri uri)
+        Task<string> ITwitterShare.ShareContentOnSocialSites(string packageName, string spreadText, Uri uri)
         {
             var intent = new Intent(Intent.ActionSend);
             intent.SetType(Constants.SetTypeText);
             intent.PutExtra(Intent.ExtraText, spreadText + " " + uri);
-            intent.SetPackage(SetPackages);
+            intent.SetPackage(packageName);
             try
             {
                 MainActivity.Instance.StartActivity(intent);

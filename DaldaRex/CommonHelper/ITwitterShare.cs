@@ -5,6 +5,6 @@ namespace DaldaRex.CommonHelper
 {
     public interface ITwitterShare
     {
-         Task<string> ShareContentOnSocialSites(string SetPackages,string spreadText, Uri uri);
+         Task<string> ShareContentOnSocialSites(string packageName,string spreadText, Uri uri);
     }
 }

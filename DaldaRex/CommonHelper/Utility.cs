@@ -69,10 +69,10 @@ namespace DaldaRex.CommonHelper
         {
             try
             {
-                byte[] Base64Stream = Convert.FromBase64String(base64Image);
+                byte[] imageBytes = Convert.FromBase64String(base64Image);
                 // The decoded bytes are captured, so each stream request gets a fresh MemoryStream
                 // over the same data.
-                return ImageSource.FromStream(() => { return new System.IO.MemoryStream(Base64Stream); });
+                return ImageSource.FromStream(() => { return new System.IO.MemoryStream(imageBytes); });
             }
             catch (Exception ex)
             {
@@ -96,9 +96,9 @@ namespace DaldaRex.CommonHelper
         }
 
         /// <summary>
-        /// Despite its name, this returns true when the value has non-whitespace content.
+        /// Returns true when the value has non-whitespace content.
         /// </summary>
-        public static bool IsEmpty(string value)
+        public static bool HasText(string value)
         {
             if (!string.IsNullOrEmpty(value) && !string.IsNullOrWhiteSpace(value))
             {

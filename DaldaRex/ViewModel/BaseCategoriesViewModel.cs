@@ -10,7 +10,7 @@ namespace DaldaRex.ViewModel
     public class BaseCategoriesViewModel : BaseViewModel
     {
         private System.Collections.ObjectModel.ObservableCollection<DaldaRex.Models.CategoriesListModel> categoriesListModels;
-        private System.Collections.ObjectModel.ObservableCollection<DaldaRex.Models.TestDefListModel> testDefResponses;
+        private System.Collections.ObjectModel.ObservableCollection<DaldaRex.Models.TestDefListModel> testDefs;
         private Xamarin.Forms.ImageSource userPicture;
         private string headerLogo;
         private bool isVisibleShare;
@@ -43,8 +43,8 @@ namespace DaldaRex.ViewModel
         }
         public System.Collections.ObjectModel.ObservableCollection<DaldaRex.Models.TestDefListModel> TestDefs
         {
-            get { return testDefResponses; }
-            set { testDefResponses = value; OnPropertyChanged("TestDefs"); }
+            get { return testDefs; }
+            set { testDefs = value; OnPropertyChanged("TestDefs"); }
         }
 
         public ImageSource UserPicture {

@@ -55,10 +55,7 @@ namespace DaldaRex.ViewModel
 
         private bool isRememberMe;
 
-        /// <summary>
-        /// Backs IsVisibleGuestPopup; the field name and the property name differ.
-        /// </summary>
-        private bool isVisibleloadGuestPopup;
+        private bool isVisibleGuestPopup;
 
         private string checkUnCheckImg;
 
@@ -68,7 +65,7 @@ namespace DaldaRex.ViewModel
         /// </summary>
         private DateTime guestDob;
         private string dobErrorMsg;
-        private bool isVisibleLDOB;
+        private bool isVisibleDOB;
         private string headerLogo;
 
         private string termsconditionErrorMsg;
@@ -222,10 +219,10 @@ namespace DaldaRex.ViewModel
 
         public bool IsVisibleGuestPopup
         {
-            get { return isVisibleloadGuestPopup; }
+            get { return isVisibleGuestPopup; }
             set
             {
-                isVisibleloadGuestPopup = value;
+                isVisibleGuestPopup = value;
                 OnPropertyChanged("IsVisibleGuestPopup");
             }
         }
@@ -450,15 +447,12 @@ namespace DaldaRex.ViewModel
             }
         }
 
-        /// <summary>
-        /// Backed by isVisibleLDOB, a field name with an extra L.
-        /// </summary>
         public bool IsVisibleDOB
         {
-            get { return isVisibleLDOB; }
+            get { return isVisibleDOB; }
             set
             {
-                isVisibleLDOB = value;
+                isVisibleDOB = value;
                 OnPropertyChanged("IsVisibleDOB");
             }
         }

@@ -64,10 +64,7 @@ namespace DaldaRex.ViewModel
 
         private bool isVisibleErrorMsg;
 
-        /// <summary>
-        /// Backs IsVisibleDOB, a field name with an extra L.
-        /// </summary>
-        private bool isVisibleLDOB;
+        private bool isVisibleDOB;
         private string dobErrorMsg;
 
         private string emailErrorMsg;
@@ -276,10 +273,10 @@ namespace DaldaRex.ViewModel
 
         public bool IsVisibleDOB
         {
-            get { return isVisibleLDOB; }
+            get { return isVisibleDOB; }
             set
             {
-                isVisibleLDOB = value;
+                isVisibleDOB = value;
                 OnPropertyChanged("IsVisibleDOB");
             }
         }

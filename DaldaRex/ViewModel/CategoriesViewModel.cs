@@ -564,7 +564,7 @@ namespace DaldaRex.ViewModel
                                     // gives null, and the resulting exception clears the flag in
                                     // the catch.
                                     var ev = e as SubCategoryList;
-                                    SubCategoryNavigation(Convert.ToInt32(ev.Id));
+                                    SubCategoryNavigation(ev.Id);
                                 }
                             }
                             else
@@ -601,7 +601,7 @@ namespace DaldaRex.ViewModel
                                 {
                                     IsProcessStart = true;
                                     var ev = e as SubCategoryList;
-                                    SubDiscussionNavigation(Convert.ToInt32(ev.Id));
+                                    SubDiscussionNavigation(ev.Id);
                                 }
                             }
                             else
@@ -638,8 +638,8 @@ namespace DaldaRex.ViewModel
                             // The toggle must run before MarkFevoriteItem, because that request
                             // sends the item's IsFlag as it stands after the toggle. Swapping the
                             // two calls would send the old state.
-                            FavNonFavCategory(Convert.ToInt32(ev.Id));
-                            MarkFevoriteItem(Convert.ToInt32(ev.Id));
+                            FavNonFavCategory(ev.Id);
+                            MarkFevoriteItem(ev.Id);
                         }
                         else
                         {
@@ -766,7 +766,7 @@ namespace DaldaRex.ViewModel
                         // SpreadText is used as typed instead of being fetched.
                         if (string.IsNullOrEmpty(SpreadText))
                         {
-                            var spreads = await GetSpreads(DefId);
+                            await GetSpreads(DefId);
                             // This reads ConsoleSpreadText, which GetSpreads sets as a side
                             // effect, not the returned model. If the fetch fails, the text left
                             // from an earlier fetch is used. The result is "<spread text> <share

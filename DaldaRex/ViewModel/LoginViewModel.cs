@@ -210,13 +210,13 @@ namespace DaldaRex.ViewModel
         {
             try
             {
-                LoginRequest forgot = new LoginRequest
+                LoginRequest loginRequest = new LoginRequest
                 {
                     UserId = userid,
                     Password = password,
                     DeviceId = Constants.DEVICEID
                 };
-                var signInJson = JsonConvert.SerializeObject(forgot);
+                var signInJson = JsonConvert.SerializeObject(loginRequest);
 
                 IsVisibleLoadPopup = true;
                 IsVisibleLoadRing = true;
@@ -309,15 +309,13 @@ namespace DaldaRex.ViewModel
 
         string GenerateRandomOTP()
         {
-            string randomOTP = string.Empty;
             byte[] bytes = new byte[4];
             using (var rng = RandomNumberGenerator.Create())
             {
                 rng.GetBytes(bytes);
             }
             int pass = (int)(BitConverter.ToUInt32(bytes, 0) % 999999);
-            randomOTP = pass.ToString(Resource.RANDOM_CODE);
-            return randomOTP;
+            return pass.ToString(Resource.RANDOM_CODE);
         }
 
         bool ValidateForgotPwd()
@@ -364,14 +362,14 @@ namespace DaldaRex.ViewModel
                             IsVisibleForgotPopup = false;
                             IsVisibleResetPopup = true;
 
-                            ForgotPwd password = new ForgotPwd()
+                            ForgotPwd forgotInfo = new ForgotPwd()
                             {
                                 EmailId = emailId,
                                 Otp = otp,
                                 Datetime = DateTime.Now
                             };
                             forgotPasswordRepository.DeleteForgotPassword();
-                            forgotPasswordRepository.InsertForgotInfo(password);
+                            forgotPasswordRepository.InsertForgotInfo(forgotInfo);
                             OTPCode = string.Empty;
                             ResetPassword = string.Empty;
                             ResetConfPassword = string.Empty;
@@ -652,9 +650,7 @@ namespace DaldaRex.ViewModel
                 {
                     try
                     {
-                        var dateOfBirth = GuestDob;
-
-                        if (!Utility.IsValidAge(dateOfBirth.ToString()))
+                        if (!Utility.IsValidAge(GuestDob.ToString()))
                         {
                             DOBErrorMsg = Resource.AGE_MINIMUM_18;
                             IsVisibleDOB = true;
@@ -676,7 +672,7 @@ namespace DaldaRex.ViewModel
                         var userName = RandomUserName();
                         if (userName != null)
                         {
-                            if (await SignUpGuestUser(userName,zipcode.ToString()))
+                            if (await SignUpGuestUser(userName,zipcode))
                             {
                                 var user = await SignInAuth(userName, Resource.GUEST_PASSWORD);
                                 if (user != null && user.ResponseStatus.ResponseCode == Resource.SUCCESS_CODE)
@@ -727,10 +723,10 @@ namespace DaldaRex.ViewModel
             bool isSuccess = false;
             try
             {
-                var request = userName.Substring(userName.Length - 4);
+                var lastFourDigits = userName.Substring(userName.Length - 4);
                 RegistrationModel register = new RegistrationModel
                 {
-                    FirstName = Resource.GUEST + request,
+                    FirstName = Resource.GUEST + lastFourDigits,
                     LastName = string.Empty,
                     Dob = GuestDob,
                     Gender = string.Empty,

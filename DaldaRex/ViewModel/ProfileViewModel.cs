@@ -164,7 +164,6 @@ namespace DaldaRex.ViewModel
                         Address = userResponse.Address;
                         ZipCode = userResponse.ZipCode;
                         Dob = userResponse.Dob;
-                        string gen = userResponse.Gender?.ToString();
                         // The indexes must follow the order of GenderList (Male, Female,
                         // Transgender, Other). A name that matches none of these cases leaves
                         // CurSelectIndex unchanged.

@@ -42,11 +42,7 @@ namespace DaldaRex.ViewModel
                 // Starts with the default profile picture, so ProfileImg is never empty even if
                 // the user never picks a photo.
                 base64 = Resource.ImageBase64;
-                Image = ImageSource.FromStream(() =>
-                {
-                    var stream = new MemoryStream(Convert.FromBase64String(base64));
-                    return stream;
-                });
+                Image = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(base64)));
                 // This is not awaited, so the constructor returns while the location lookup is
                 // still running and the postal code fills in later.
                 GetZipCode();
@@ -78,11 +74,7 @@ namespace DaldaRex.ViewModel
 
                     // The stream factory decodes base64 again each time it runs, so the image
                     // shown always matches the field that registration sends as ProfileImg.
-                    Image = ImageSource.FromStream(() =>
-                    {
-                        var stream = new MemoryStream(Convert.FromBase64String(base64));
-                        return stream;
-                    });
+                    Image = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(base64)));
                 }
             }
             catch (Exception ex)
@@ -373,11 +365,7 @@ namespace DaldaRex.ViewModel
 
                 base64 = Convert.ToBase64String(bytes);
 
-                Image = ImageSource.FromStream(() =>
-                {
-                    var imageStream = new MemoryStream(Convert.FromBase64String(base64));
-                    return imageStream;
-                });
+                Image = ImageSource.FromStream(() => new MemoryStream(Convert.FromBase64String(base64)));
             }
             catch (Exception ex)
             {

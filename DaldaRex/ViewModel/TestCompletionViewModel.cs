@@ -191,8 +191,8 @@ namespace DaldaRex.ViewModel
                             // When neither is on, nothing is shared and the panel stays open.
                             if (FacebookSwitch.ToLower() == Resource.SwitchOnText.ToLower())
                             {
-                                var result = new FacebookShareLinkContent(spreadtext, uriResponse);
-                                var response = await CrossFacebookClient.Current.ShareAsync(result);
+                                var shareContent = new FacebookShareLinkContent(spreadtext, uriResponse);
+                                await CrossFacebookClient.Current.ShareAsync(shareContent);
 
                                 // The panel is hidden only after a share call returns. When a
                                 // share call throws, the catch runs and the panel stays visible.
@@ -556,21 +556,20 @@ namespace DaldaRex.ViewModel
                     var checkNetwork = Utility.IsNetworkAvailablity();
                     if (checkNetwork)
                     {
-                        string url = string.Empty;
+                        string shareText = string.Empty;
                         string uriResponse = await GetFacebookShareUrl(signInfo.Id, TestCompletionView.DefId, true, signInfo.Token);
                         if (string.IsNullOrEmpty(SpreadText))
                         {
-                            var spreadResult = await GetSpreads(TestCompletionView.DefId);
-                            url = ConsoleSpreadText + " " + uriResponse;
+                            await GetSpreads(TestCompletionView.DefId);
+                            shareText = ConsoleSpreadText + " " + uriResponse;
                         }
                         else
                         {
-                            url = SpreadText + " " + uriResponse;
+                            shareText = SpreadText + " " + uriResponse;
                         }
-                        var toast = DependencyService.Get<ICopyLinkService>();
                         // When no ICopyLinkService is registered, nothing is copied and no message
                         // is shown.
-                        toast?.CopyToLink(url);
+                        DependencyService.Get<ICopyLinkService>()?.CopyToLink(shareText);
                     }
                     else
                     {

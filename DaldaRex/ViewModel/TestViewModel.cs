@@ -159,9 +159,9 @@ namespace DaldaRex.ViewModel
                     {
                         // Any answer already marked on any question turns IsSkip off for the whole
                         // quiz, which stops EditCommand from storing further choices.
-                        foreach (var tt in test.TestQaLists)
+                        foreach (var answer in test.TestQaLists)
                         {
-                            if (tt.IsAnswer == true)
+                            if (answer.IsAnswer == true)
                                 IsSkip = false;
                         }
                     }
@@ -187,7 +187,7 @@ namespace DaldaRex.ViewModel
                     // The two-answer grid needs exactly two answers and type 2, and the
                     // four-answer grid exactly four and type 4. A type 2 or 4 question with any
                     // other count falls through to the error branch because it is not type 1.
-                    if (testQAResponse[0].TestQaLists.Count == 2 && testQAResponse[0].QuestionType == 2)
+                    if (testQAResponse[0].TestQaLists.Count == 2 && testQAResponse[0].QuestionType == (int)CommonHelper.QuestionType.Binary)
                     {
 
                         AnsGridVisiable = true;
@@ -209,7 +209,7 @@ namespace DaldaRex.ViewModel
                         if (testQAResponse[0].TestQaLists[1].IsAnswer == true)
                             CheckSecImage = Constants.CHECKMARK;
                     }
-                    else if (testQAResponse[0].TestQaLists.Count == 4 && testQAResponse[0].QuestionType == 4)
+                    else if (testQAResponse[0].TestQaLists.Count == 4 && testQAResponse[0].QuestionType == (int)CommonHelper.QuestionType.Quatro)
                     {
 
                         AnsGridVisiable = false;
@@ -348,7 +348,7 @@ namespace DaldaRex.ViewModel
                 }
                 else
                     IsImageVisible = false;
-                if ((testQAResponse[index].TestQaLists.Count == 2 && testQAResponse[index].QuestionType == 2))
+                if ((testQAResponse[index].TestQaLists.Count == 2 && testQAResponse[index].QuestionType == (int)CommonHelper.QuestionType.Binary))
                 {
                     AnsGridVisiable = true;
                     AnsListVisible = false;
@@ -370,7 +370,7 @@ namespace DaldaRex.ViewModel
                     if (testQAResponse[index].TestQaLists[1].IsAnswer == true)
                         CheckSecImage = DaldaRex.CommonHelper.Constants.CHECKMARK;
                 }
-                else if ((testQAResponse[index].TestQaLists.Count == 4 && testQAResponse[index].QuestionType == 4))
+                else if ((testQAResponse[index].TestQaLists.Count == 4 && testQAResponse[index].QuestionType == (int)CommonHelper.QuestionType.Quatro))
                 {
 
                     AnsGridVisiable = false;
@@ -870,7 +870,7 @@ namespace DaldaRex.ViewModel
         /// </summary>
         public void TapAnswerNavigateCommand()
         {
-            EditCommand = new Command<TestQuestionAnsModel>(async e =>
+            EditCommand = new Command<TestQuestionAnsModel>(async item =>
             {
                 try
                 {
@@ -879,7 +879,6 @@ namespace DaldaRex.ViewModel
                     if (!IsProcessStart)
                     {
                         IsProcessStart = true;
-                        var item = e;
                         if (item != null)
                         {
                             TestSummaryDetails testSummaryDetails = new TestSummaryDetails();
@@ -926,11 +925,11 @@ namespace DaldaRex.ViewModel
         /// <summary>
         /// Maps an answer flag to the check image path, or to null for no mark.
         /// </summary>
-        public string CheckAnswer(bool checkImage)
+        public string CheckAnswer(bool isAnswer)
         {
             try
             {
-                if (checkImage)
+                if (isAnswer)
                     return Constants.CHECKMARK;
                 else
                     return null;

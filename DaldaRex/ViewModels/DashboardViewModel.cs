@@ -230,8 +230,8 @@ namespace DaldaRex.ViewModels
                     else
                         markFavorite.IsEnable = 0;
                     var request = JsonConvert.SerializeObject(markFavorite);
-                    var resul = serviceApi.PostRequest(request, ApiURL.MarkFavorite, signInfo.Token, isHeader);
-                    var deserilizeData = JsonConvert.DeserializeObject<Responses>(await resul);
+                    var result = serviceApi.PostRequest(request, ApiURL.MarkFavorite, signInfo.Token, isHeader);
+                    var deserilizeData = JsonConvert.DeserializeObject<Responses>(await result);
                     // A success code is silent. Any other code shows the server's message in an
                     // alert.
                     if (deserilizeData.ResponseCode == Resource.SUCCESS_CODE)
@@ -331,9 +331,8 @@ namespace DaldaRex.ViewModels
                 IsVisibleLoadRing = true;
                 IsBusy = true;
                 await Task.Delay(TimeSpan.FromSeconds(0.2));
-                var DefnResult = new List<TestDefResponse>();
                 var response = await serviceApi.GetRequest(ApiURL.GetTestDefinition, isHeader, token);
-                DefnResult = JsonConvert.DeserializeObject<List<TestDefResponse>>(response);
+                var DefnResult = JsonConvert.DeserializeObject<List<TestDefResponse>>(response);
                 // A JSON null body leaves TestDefs unchanged. Otherwise items are appended to any
                 // already present.
                 if (DefnResult != null)
@@ -591,10 +590,10 @@ namespace DaldaRex.ViewModels
                             if (!IsProcessStart)
                             {
                                 IsProcessStart = true;
-                                // A parameter that is not a CategoriesListModel leaves dis null.
+                                // A parameter that is not a CategoriesListModel leaves category null.
                                 // The resulting exception is reported and clears IsProcessStart.
-                                CategoriesListModel dis = e as CategoriesListModel;
-                                CategoryNavigation(Convert.ToInt32(dis.Id));
+                                CategoriesListModel category = e as CategoriesListModel;
+                                CategoryNavigation(category.Id);
                             }
                         }
                         else
@@ -624,8 +623,8 @@ namespace DaldaRex.ViewModels
                             if (!IsProcessStart)
                             {
                                 IsProcessStart = true;
-                                CategoriesListModel dis = e as CategoriesListModel;
-                                CategoryDiscussionNavigation(Convert.ToInt32(dis.Id));
+                                CategoriesListModel category = e as CategoriesListModel;
+                                CategoryDiscussionNavigation(category.Id);
                             }
                         }
                         else
@@ -653,13 +652,13 @@ namespace DaldaRex.ViewModels
                     {
                         if (Utility.IsNetworkAvailablity())
                         {
-                            CategoriesListModel dis = e as CategoriesListModel;
+                            CategoriesListModel category = e as CategoriesListModel;
                             // This must run before MarkFevoriteItem, which reads Isflag to decide
                             // what to send and so sends the state just toggled here.
                             // MarkFevoriteItem is async void, so the command does not wait for the
                             // server.
-                            FavNonFavCategory(Convert.ToInt32(dis.Id));
-                            MarkFevoriteItem(Convert.ToInt32(dis.Id));
+                            FavNonFavCategory(category.Id);
+                            MarkFevoriteItem(category.Id);
                         }
                         else
                         {
@@ -686,8 +685,8 @@ namespace DaldaRex.ViewModels
                     // spread text unless SpreadText is set again. DefId records which test they
                     // share.
                     SpreadText = string.Empty;
-                    TestDefListModel tServices = e as TestDefListModel;
-                    DefId = tServices.Id;
+                    TestDefListModel testDef = e as TestDefListModel;
+                    DefId = testDef.Id;
                 }));
             }
         }
@@ -703,8 +702,8 @@ namespace DaldaRex.ViewModels
                             if (!IsProcessStart)
                             {
                                 IsProcessStart = true;
-                                TestDefListModel dis = e as TestDefListModel;
-                                TestDiscussionNavigation(dis.Id);
+                                TestDefListModel testDef = e as TestDefListModel;
+                                TestDiscussionNavigation(testDef.Id);
                             }
                         }
                         else
@@ -765,9 +764,9 @@ namespace DaldaRex.ViewModels
                     UserId = userId,
                     Token = Utility.FCMToken
                 };
-                var rCon = JsonConvert.SerializeObject(request);
+                var requestJson = JsonConvert.SerializeObject(request);
                 // The header flag is fixed to true here, whatever isHeader holds.
-                var result = await serviceApi.PostRequest(rCon, ApiURL.InsertNotificationToken, token, true);
+                var result = await serviceApi.PostRequest(requestJson, ApiURL.InsertNotificationToken, token, true);
                 if (result != null)
                 {
                     var deserilizeData = JsonConvert.DeserializeObject<Responses>(result);

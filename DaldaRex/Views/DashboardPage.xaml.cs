@@ -56,7 +56,7 @@ namespace DaldaRex.Views
                 // does nothing.
                 switch (Convert.ToInt32(Utility.NotificationType))
                 {
-                    case 1:
+                    case (int)NotificationType.MessageNotification:
                         if (Utility.IsNotify)
                         {
                             // Because of this await, base.OnAppearing runs only after the
@@ -65,7 +65,7 @@ namespace DaldaRex.Views
                             ShowMessage?.Invoke();
                         }
                         break;
-                    case 2:
+                    case (int)NotificationType.DiscussionNotification:
                         if (Utility.IsNotify)
                         {
                             ShowDiscussionInvite?.Invoke();

@@ -32,8 +32,8 @@ namespace DaldaRex.Views
 
         private void FavGesture_Tapped(object sender, EventArgs e)
         {
-            object args = ((TappedEventArgs)e).Parameter;
-            sVM.NavigationView(args.ToString());
+            object userId = ((TappedEventArgs)e).Parameter;
+            sVM.NavigationView(userId.ToString());
         }
     }
 }

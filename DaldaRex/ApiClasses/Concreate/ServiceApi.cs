@@ -104,15 +104,12 @@ namespace DaldaRex.ApiClasses.Concreate
         {
             try
             {
-                Responses response1 = new Responses();
                 using (var httpClient = new HttpClient())
                 {
                     string url = ApiURL.BaseUrl + string.Format(strMethod);
-                    var authToken = token;
-
                     if (isHeader)
                     {
-                        httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", authToken);
+                        httpClient.DefaultRequestHeaders.Authorization = new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
                     }
                     var response = await httpClient.GetAsync(new Uri(url));
                     var result = await response.Content.ReadAsStringAsync();

@@ -210,8 +210,7 @@ namespace DaldaRex.ViewModel
                             var ans = await Application.Current.MainPage.DisplayAlert(Resource.ALERT, Resource.UNBLOCKUSERMSG + user.FullName + Resource.QUESTIONMARK, Resource.YES, Resource.No);
                             if (ans)
                             {
-                                var users = sender as BlockUser;
-                                await MarkBlockUser(users.BlockedUserId);
+                                await MarkBlockUser(user.BlockedUserId);
                             }
                             else
                             {

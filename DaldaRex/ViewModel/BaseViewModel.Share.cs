@@ -99,7 +99,7 @@ namespace DaldaRex.ViewModel
                         // changes. Non-numeric text throws FormatException inside the command.
                         switch (Convert.ToInt32(eventNo))
                         {
-                            case 1: // Slyde
+                            case (int)SocialShare.Slyde:
                                 // State is compared by display text, so SwitchOnText and
                                 // SwitchOffText must differ. Tapping the active channel turns all
                                 // off, and tapping another makes it the only one on. The command
@@ -115,7 +115,7 @@ namespace DaldaRex.ViewModel
                                     TwitterSwitch = Resource.SwitchOffText;
                                 }
                                 break;
-                            case 2: //Facebook
+                            case (int)SocialShare.Facebook:
                                 if (FacebookSwitch == Resource.SwitchOnText)
                                 {
                                     ResetSwitch();
@@ -127,7 +127,7 @@ namespace DaldaRex.ViewModel
                                     TwitterSwitch = Resource.SwitchOffText;
                                 }
                                 break;
-                            case 3: //Twitter
+                            case (int)SocialShare.Twitter:
                                 if (TwitterSwitch == Resource.SwitchOnText)
                                 {
                                     ResetSwitch();
