@@ -225,8 +225,7 @@ namespace DaldaRex.Droid
 
                         // The BitmapWorkerTask gets the rotation in degrees from getOrientation,
                         // or -1 when it is unknown.
-                        BitmapWorkerTask bm = new BitmapWorkerTask(ContentResolver, uri);
-                        BitmapWorkerTask task = bm;
+                        BitmapWorkerTask task = new BitmapWorkerTask(ContentResolver, uri);
                         task.Execute(rotate);
                     }
                     else
@@ -283,10 +282,8 @@ namespace DaldaRex.Droid
         /// </summary>
         public void GetDeviceId()
         {
-            // This is the Android ANDROID_ID despite the variable name. It is unique per app
-            // signing key, user and device.
-            string iosDeviceId = Settings.Secure.GetString(ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
-            Constants.DEVICEID = iosDeviceId;
+            // The Android ANDROID_ID, unique per app signing key, user and device.
+            Constants.DEVICEID = Settings.Secure.GetString(ApplicationContext.ContentResolver, Settings.Secure.AndroidId);
         }
 
         /// <summary>

@@ -78,7 +78,7 @@ namespace DaldaRex.Droid
                     // screen is visible. Other types are dropped.
                     switch (Convert.ToInt32(Utility.NotificationType))
                     {
-                        case 1:
+                        case (int)NotificationType.MessageNotification:
 
                             if (AppInForeground())
                             {
@@ -106,7 +106,7 @@ namespace DaldaRex.Droid
                             }
                             break;
 
-                        case 2:
+                        case (int)NotificationType.DiscussionNotification:
                             if (!Utility.IsInviteScreenAppeare)
                             {
                                 SendNotification(messageTitle, message.Data);
@@ -129,17 +129,16 @@ namespace DaldaRex.Droid
         {
             try
             {
-                var runningProcesses = new System.Collections.ArrayList();
-                Android.Content.Context activity = Android.App.Application.Context;
+                Android.Content.Context context = Android.App.Application.Context;
 
-                var activityManager = (Android.App.ActivityManager)activity.GetSystemService(Context.ActivityService);
+                var activityManager = (Android.App.ActivityManager)context.GetSystemService(Context.ActivityService);
                 IList<Android.App.ActivityManager.RunningAppProcessInfo> runningAppProcesses = activityManager.RunningAppProcesses;
                 if (runningAppProcesses == null)
                 {
                     return false;
                 }
 
-                var packageName = activity.PackageName;
+                var packageName = context.PackageName;
 
                 foreach (Android.App.ActivityManager.RunningAppProcessInfo processInfo in runningAppProcesses)
                 {
@@ -168,7 +167,6 @@ namespace DaldaRex.Droid
         {
             try
             {
-                string notificationID = string.Empty;
                 var intent = new Intent(this, typeof(MainActivity));
                 // ClearTop brings back an existing MainActivity instead of stacking a new one.
                 intent.AddFlags(ActivityFlags.ClearTop);
